@@ -23,6 +23,7 @@ public class AppFacade : Facade
         base.InitFramework();
 
         RegisterCommand(NotiConst.START_UP, typeof(StartUpCommand));
+        RegisterCommand(NotiConst.DISPATCH_MESSAGE, typeof(SocketCommand));
     }
     /// <summary>
     /// 启动命令

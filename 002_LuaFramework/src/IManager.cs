@@ -1,0 +1,6 @@
+/// <summary>
+/// Marks a framework manager.
+/// </summary>
+public interface IManager
+{
+}

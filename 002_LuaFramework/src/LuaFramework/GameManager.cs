@@ -1,0 +1,17 @@
+namespace LuaFramework
+{
+    /// <summary>
+    /// Added last by StartUpCommand, after LuaManager: starts Lua.
+    /// </summary>
+    public class GameManager : Manager
+    {
+        void Awake()
+        {
+            LuaManager luaManager = AppFacade.Instance.GetManager<LuaManager>(ManagerName.Lua);
+            if (luaManager != null)
+            {
+                luaManager.InitStart();
+            }
+        }
+    }
+}

@@ -1,0 +1,3 @@
+function Main()
+    print("Lua Main() ran")
+end
