@@ -121,12 +121,13 @@ public class DownLoadFileHttps
 		}
 		else
 		{
+			// A null request was disposed by the watchdog, which has already reported.
 			if (_wwwObject != null)
 			{
 				_wwwObject.Dispose();
 				_wwwObject = null;
+				errorHandler(_url);
 			}
-			errorHandler(_url);
 		}
 
 		CoroutineManager.ins.StopCoroutineEx("beginLoad");

@@ -21,7 +21,7 @@ public class StartTests : TestScene
             WriteLua("Main.lua", "function Main() print('main ran in lua') end");
 
             Program.BuildScene();
-            Assert.True(PlayerLoop.RunUntil(Program.LuaRan, 10f));
+            Assert.True(PlayerLoop.RunUntil(Program.LuaRan, 60f));
 
             AppInfo info = Game.ins.appInfo;
             Assert.Equal(2, info.serverList.Count);

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using LuaInterface;
 using UnityEngine;
 
@@ -19,6 +20,14 @@ namespace LuaFramework
             loader = new LuaLoader();
             lua = new LuaState();
             lua.AddSearchPath(Util.DataPath + "Lua");
+            // Bundle mode: every lua/*.unity3d is added ("lua/lua.unity3d" holds Main.lua).
+            if (AppConst.LuaBundleMode && Directory.Exists(Util.DataPath + "lua"))
+            {
+                foreach (string file in Directory.GetFiles(Util.DataPath + "lua", "*.unity3d"))
+                {
+                    loader.AddBundle("lua/" + Path.GetFileName(file));
+                }
+            }
             LuaBinder.Bind(lua);
         }
 
