@@ -230,31 +230,6 @@ namespace LuaInterface
             PushAny(L, obj);
         }
 
-        public static void Push(IntPtr L, LuaBaseRef lbr)
-        {
-            PushAny(L, lbr);
-        }
-
-        public static void Push(IntPtr L, string str)
-        {
-            PushAny(L, str);
-        }
-
-        public static void Push(IntPtr L, bool b)
-        {
-            PushAny(L, b);
-        }
-
-        public static void Push(IntPtr L, double d)
-        {
-            PushAny(L, d);
-        }
-
-        public static void Push(IntPtr L, object obj)
-        {
-            PushAny(L, obj);
-        }
-
         public static void PushObject(IntPtr L, object o)
         {
             PushAny(L, o);
