@@ -145,7 +145,7 @@ namespace UnityEngine
             }
             Object copy = (Object)original.MemberwiseClone();
             copy.m_Destroyed = false;
-            copy.m_Name = original.name + " (Clone)";
+            copy.m_Name = original.name + "(Clone)";
             copy.OnCloned();
             return copy;
         }
@@ -349,7 +349,7 @@ namespace UnityEngine
                         CopyFields(comp, c, stop, map);
                     }
                 }
-                copies[0].name = original.name + " (Clone)";
+                copies[0].name = original.name + "(Clone)";
             }
             foreach (GameObject copy in copies)
             {
