@@ -10,12 +10,9 @@ public class TimerManager : MonoBehaviour
 {
     private class Timer
     {
-        public object target;
         public string name;
         public float remaining;
         public Action callback;
-        public Action<object> paramCallback;
-        public object param;
         public bool removed;
     }
 
@@ -34,16 +31,16 @@ public class TimerManager : MonoBehaviour
     }
 
     /// <summary>
-    /// target is the owner of the timer (any object, not only a UnityEngine.Object).
+    /// target is the timer's owner (any object); nothing here reads it.
     /// </summary>
     public void AddTimer(object target, string name, float delay, Action callback)
     {
-        m_timers.Add(new Timer { target = target, name = name, remaining = delay, callback = callback });
+        m_timers.Add(new Timer { name = name, remaining = delay, callback = callback });
     }
 
     public void AddTimer(object target, string name, float delay, Action<object> callback, object param)
     {
-        m_timers.Add(new Timer { target = target, name = name, remaining = delay, paramCallback = callback, param = param });
+        AddTimer(target, name, delay, () => callback(param));
     }
 
     public void RemoveTimer(string name)
@@ -81,10 +78,6 @@ public class TimerManager : MonoBehaviour
                 if (timer.callback != null)
                 {
                     timer.callback();
-                }
-                else if (timer.paramCallback != null)
-                {
-                    timer.paramCallback(timer.param);
                 }
             }
             catch (Exception e)

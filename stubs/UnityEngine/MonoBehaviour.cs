@@ -69,11 +69,6 @@ namespace UnityEngine
             }
         }
 
-        public void StopAllCoroutines()
-        {
-            PlayerLoop.StopCoroutines(this, null);
-        }
-
         public void Invoke(string methodName, float time)
         {
             PlayerLoop.AddInvoke(this, methodName, time);
@@ -83,7 +78,7 @@ namespace UnityEngine
         internal void SendEngineMessage(string message)
         {
             MethodInfo m = MessageCache.Find(GetType(), message);
-            if (m == null || m.GetParameters().Length != 0)
+            if (m == null)
             {
                 return;
             }

@@ -60,20 +60,8 @@ namespace UnityEngine
                         mb.SendEngineMessage("Start");
                     }
                 }
-                foreach (MonoBehaviour mb in s_Behaviours.ToArray())
-                {
-                    if (mb.m_Started && mb.m_EnabledState && !mb.m_Destroyed)
-                    {
-                        mb.SendEngineMessage("Update");
-                    }
-                }
-                foreach (MonoBehaviour mb in s_Behaviours.ToArray())
-                {
-                    if (mb.m_Started && mb.m_EnabledState && !mb.m_Destroyed)
-                    {
-                        mb.SendEngineMessage("OnGUI");
-                    }
-                }
+                SendToStarted("Update");
+                SendToStarted("OnGUI");
                 ResumeCoroutines(false);
                 RunInvokes();
                 foreach (Func<bool> ticker in s_Tickers.ToArray())
@@ -103,6 +91,17 @@ namespace UnityEngine
             {
                 Input.EndFrame();
                 s_InFrame = false;
+            }
+        }
+
+        private static void SendToStarted(string message)
+        {
+            foreach (MonoBehaviour mb in s_Behaviours.ToArray())
+            {
+                if (mb.m_Started && mb.m_EnabledState && !mb.m_Destroyed)
+                {
+                    mb.SendEngineMessage(message);
+                }
             }
         }
 
@@ -197,11 +196,6 @@ namespace UnityEngine
                 }
             }
             return roots;
-        }
-
-        internal static int RootIndex(GameObject go)
-        {
-            return Roots().IndexOf(go);
         }
 
         internal static void MoveToEnd(GameObject go)

@@ -27,16 +27,6 @@ namespace UnityEngine
             get { return m_Children.Count; }
         }
 
-        public Transform GetChild(int index)
-        {
-            return m_Children[index];
-        }
-
-        public int GetSiblingIndex()
-        {
-            return m_Parent == null ? PlayerLoop.RootIndex(gameObject) : m_Parent.m_Children.IndexOf(this);
-        }
-
         public void SetAsLastSibling()
         {
             if (m_Parent != null)

@@ -159,19 +159,9 @@ namespace UnityEngine
             get { return new Color(1f, 1f, 1f, 1f); }
         }
 
-        public static Color black
-        {
-            get { return new Color(0f, 0f, 0f, 1f); }
-        }
-
         public static Color gray
         {
             get { return new Color(0.5f, 0.5f, 0.5f, 1f); }
-        }
-
-        public static Color clear
-        {
-            get { return new Color(0f, 0f, 0f, 0f); }
         }
 
         public override string ToString()

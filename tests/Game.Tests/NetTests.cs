@@ -191,7 +191,9 @@ public class NetTests : TestScene
         var conv = new BigEndianBitConverter();
         MethodInfo from = typeof(BigEndianBitConverter).GetMethod("FromBytes", BindingFlags.NonPublic | BindingFlags.Instance);
         Assert.Equal(65535L, from.Invoke(conv, new object[] { new byte[] { 0xFF, 0xFF }, 0, 2 }));
-        Assert.Equal(new byte[] { 0xFF, 0xFF, 0xFF, 0xFE }, conv.GetBytes(-2));
+        var four = new byte[4];
+        conv.CopyBytes(-2, four, 0);
+        Assert.Equal(new byte[] { 0xFF, 0xFF, 0xFF, 0xFE }, four);
     }
 
     [Fact]

@@ -14,16 +14,12 @@ namespace DG.Tweening
 
     public enum PathType
     {
-        Linear,
-        CatmullRom
+        Linear
     }
 
     public enum PathMode
     {
-        Ignore,
-        Full3D,
-        TopDown2D,
-        Sidescroller2D
+        Full3D
     }
 
     public abstract class Tween

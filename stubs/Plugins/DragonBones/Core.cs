@@ -20,8 +20,6 @@ namespace DragonBones
     public interface IAnimatable
     {
         void AdvanceTime(float passedTime);
-
-        WorldClock clock { get; set; }
     }
 
     public abstract class BaseObject
@@ -90,27 +88,6 @@ namespace DragonBones
     public class WorldClock : IAnimatable
     {
         readonly List<IAnimatable> animatables = new List<IAnimatable>();
-        WorldClock parent;
-
-
-        public WorldClock clock
-        {
-            get { return parent; }
-            set
-            {
-                if (parent == value)
-                {
-                    return;
-                }
-                WorldClock old = parent;
-                parent = null;
-                old?.Remove(this);
-                if (value != null)
-                {
-                    value.Add(this);
-                }
-            }
-        }
 
         public bool Contains(IAnimatable value)
         {
@@ -128,14 +105,6 @@ namespace DragonBones
             {
                 armature.SetClock(this);
             }
-            else if (value is WorldClock child)
-            {
-                if (child.parent != null && child.parent != this)
-                {
-                    child.parent.Remove(child);
-                }
-                child.parent = this;
-            }
         }
 
         public void Remove(IAnimatable value)
@@ -147,10 +116,6 @@ namespace DragonBones
             if (value is Armature armature && armature.clock == this)
             {
                 armature.SetClock(null);
-            }
-            else if (value is WorldClock child && child.parent == this)
-            {
-                child.parent = null;
             }
         }
 

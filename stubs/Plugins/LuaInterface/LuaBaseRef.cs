@@ -120,11 +120,6 @@ namespace LuaInterface
             }
             return luaState.PCall(l, top, args.Length);
         }
-
-        public override void Dispose()
-        {
-            base.Dispose();
-        }
     }
 
     public class LuaTable : LuaBaseRef

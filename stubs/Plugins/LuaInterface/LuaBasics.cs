@@ -21,9 +21,5 @@ namespace LuaInterface
         public LuaException(string message) : base(message)
         {
         }
-
-        public LuaException(string message, Exception innerException) : base(message, innerException)
-        {
-        }
     }
 }

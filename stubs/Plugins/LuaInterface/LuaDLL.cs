@@ -64,12 +64,6 @@ namespace LuaInterface
             throw new LuaException(msg);
         }
 
-        /// <summary>Pushes e's message and marks the running LuaCSFunction's result as a Lua error.</summary>
-        public static int toluaL_exception(IntPtr L, Exception e)
-        {
-            return toluaL_exception(L, e, null);
-        }
-
         /// <summary>Pushes msg (or e's message when msg is null) and marks the result as a Lua error.</summary>
         public static int toluaL_exception(IntPtr L, Exception e, string msg = null)
         {

@@ -315,24 +315,22 @@ return H
 
         public void RegVar(string name, LuaCSFunction get, LuaCSFunction set)
         {
-            if (get != null)
+            RegAccessor(".get", name, get);
+            RegAccessor(".set", name, set);
+        }
+
+        void RegAccessor(string table, string name, LuaCSFunction func)
+        {
+            if (func == null)
             {
-                lua.PushString(".get");
-                lua.RawGet(classTop);
-                lua.PushString(name);
-                PushFunction(lua, get);
-                lua.RawSet(-3);
-                lua.Pop(1);
+                return;
             }
-            if (set != null)
-            {
-                lua.PushString(".set");
-                lua.RawGet(classTop);
-                lua.PushString(name);
-                PushFunction(lua, set);
-                lua.RawSet(-3);
-                lua.Pop(1);
-            }
+            lua.PushString(table);
+            lua.RawGet(classTop);
+            lua.PushString(name);
+            PushFunction(lua, func);
+            lua.RawSet(-3);
+            lua.Pop(1);
         }
 
         public void EndClass()
@@ -436,7 +434,7 @@ return H
             KLua l = Current();
             int top = l.GetTop();
             l.CheckStack(3);
-            l.RawGetInteger(LuaRegistry.Index, tracebackRef);
+            PushTraceback(l);
             if (l.LoadBuffer(LuaFileUtils.StripBom(buffer), chunkName) != LuaStatus.OK)
             {
                 string msg = l.ToString(-1, false);
@@ -586,26 +584,8 @@ return H
                 case bool b:
                     l.PushBoolean(b);
                     return;
-                case int i:
-                    l.PushInteger(i);
-                    return;
-                case long i:
-                    l.PushInteger(i);
-                    return;
-                case short i:
-                    l.PushInteger(i);
-                    return;
-                case byte i:
-                    l.PushInteger(i);
-                    return;
-                case sbyte i:
-                    l.PushInteger(i);
-                    return;
-                case ushort i:
-                    l.PushInteger(i);
-                    return;
-                case uint i:
-                    l.PushInteger(i);
+                case sbyte or byte or short or ushort or int or uint or long:
+                    l.PushInteger(Convert.ToInt64(o));
                     return;
                 case ulong i:
                     l.PushInteger((long)i);

@@ -160,14 +160,13 @@ namespace LuaInterface
                 for (int i = 0; i < n; i++)
                 {
                     l.RawGetInteger(pos, i + 1);
-                    object item;
+                    object item = null;
                     bool ok = l.IsNil(-1) || (state.TryGetObject(l, -1, out item) && (item == null || item is T));
                     if (!ok)
                     {
                         l.Pop(1);
                         throw new LuaException(TypeError(l, stackPos, typeof(T).FullName + "[]"));
                     }
-                    state.TryGetObject(l, -1, out item);
                     array[i] = item as T;
                     l.Pop(1);
                 }

@@ -30,7 +30,6 @@ namespace SimpleJson
         public virtual string Value
         {
             get { return null; }
-            set { }
         }
 
         public virtual int Count
@@ -47,7 +46,6 @@ namespace SimpleJson
         public virtual JSONNode this[int aIndex]
         {
             get { return new JSONLazyCreator(); }
-            set { }
         }
 
         /// <summary>int.TryParse of the value, else 0.</summary>
@@ -93,6 +91,18 @@ namespace SimpleJson
             sb.Append(JsonSerializer.Serialize(s));
         }
 
+        internal static void WriteNode(StringBuilder sb, JSONNode node)
+        {
+            if (ReferenceEquals(node, null))
+            {
+                sb.Append("null");
+            }
+            else
+            {
+                node.Write(sb);
+            }
+        }
+
         internal static JSONNode From(JsonElement e)
         {
             switch (e.ValueKind)
@@ -128,7 +138,7 @@ namespace SimpleJson
     /// <summary>A string, number, boolean or null value, kept as its text.</summary>
     public class JSONData : JSONNode
     {
-        string data;
+        readonly string data;
         readonly bool literal;
 
         public JSONData(string aData)
@@ -145,7 +155,6 @@ namespace SimpleJson
         public override string Value
         {
             get { return data; }
-            set { data = value; }
         }
 
         internal override void Write(StringBuilder sb)
@@ -182,17 +191,6 @@ namespace SimpleJson
         public override JSONNode this[int aIndex]
         {
             get { return aIndex >= 0 && aIndex < list.Count ? list[aIndex] : new JSONLazyCreator(); }
-            set
-            {
-                if (aIndex >= 0 && aIndex < list.Count)
-                {
-                    list[aIndex] = value;
-                }
-                else
-                {
-                    list.Add(value);
-                }
-            }
         }
 
         public void Add(JSONNode aItem)
@@ -214,14 +212,7 @@ namespace SimpleJson
                 {
                     sb.Append(',');
                 }
-                if (ReferenceEquals(list[i], null))
-                {
-                    sb.Append("null");
-                }
-                else
-                {
-                    list[i].Write(sb);
-                }
+                WriteNode(sb, list[i]);
             }
             sb.Append(']');
         }
@@ -261,12 +252,6 @@ namespace SimpleJson
             }
         }
 
-        public override JSONNode this[int aIndex]
-        {
-            get { return aIndex >= 0 && aIndex < items.Count ? items[aIndex].Value : new JSONLazyCreator(); }
-            set { }
-        }
-
         int IndexOf(string key)
         {
             for (int i = 0; i < items.Count; i++)
@@ -295,14 +280,7 @@ namespace SimpleJson
                 }
                 WriteString(sb, items[i].Key);
                 sb.Append(':');
-                if (ReferenceEquals(items[i].Value, null))
-                {
-                    sb.Append("null");
-                }
-                else
-                {
-                    items[i].Value.Write(sb);
-                }
+                WriteNode(sb, items[i].Value);
             }
             sb.Append('}');
         }
