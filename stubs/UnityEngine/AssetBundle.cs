@@ -1,6 +1,5 @@
 // Stand-in of the Unity engine (AssetBundle, AssetBundleManifest) for this build: a bundle is a zip archive whose entries are the assets (format in shared design: text prefabs, .asset files, a manifest entry).
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
@@ -303,14 +302,11 @@ namespace UnityEngine
 
         // Prefab text: one object per line, `path/to/child Component Component...` ("." is the root);
         // `inactive` deactivates that object; `member=value` sets a field/property of the component before it
-        // (or, before any component, of the GameObject: tag, layer); a value of an Object-typed member is a path
-        // ("." for the root) to the object whose GameObject/Transform/component of that type is meant.
-        // Every object has a RectTransform. Paths with spaces go in double quotes.
+        // (or, before any component, of the GameObject: tag, layer). Every object has a RectTransform. Paths with spaces go in double quotes.
         public static GameObject ParsePrefab(string rootName, string text)
         {
             GameObject root = GameObject.CreateAsset(rootName);
             root.ReplaceTransform(new RectTransform());
-            List<Action> refs = new List<Action>();
             foreach (string raw in text.Split('\n'))
             {
                 List<string> tokens = Tokenize(raw.Trim());
@@ -338,10 +334,6 @@ namespace UnityEngine
                         {
                             Debug.LogWarning("Prefab " + rootName + ": no member " + member + " on " + t.GetType().Name);
                         }
-                        else if (typeof(Object).IsAssignableFrom(mt))
-                        {
-                            refs.Add(() => SetMember(t, member, Resolve(Find(root, value), mt)));
-                        }
                         else
                         {
                             SetMember(t, member, Convert(value, mt, (Func<string, Type, Object>)null));
@@ -358,10 +350,6 @@ namespace UnityEngine
                         target = go.GetComponent(ct) ?? go.AddComponent(ct);
                     }
                 }
-            }
-            foreach (Action a in refs)
-            {
-                a();
             }
             return root;
         }
@@ -422,29 +410,6 @@ namespace UnityEngine
                 t = next;
             }
             return t.gameObject;
-        }
-
-        private static GameObject Find(GameObject root, string path)
-        {
-            if (path == ".")
-            {
-                return root;
-            }
-            Transform t = root.transform.Find(path);
-            return t == null ? null : t.gameObject;
-        }
-
-        private static Object Resolve(GameObject go, Type type)
-        {
-            if (go == null)
-            {
-                return null;
-            }
-            if (type.IsAssignableFrom(typeof(GameObject)))
-            {
-                return go;
-            }
-            return go.GetComponent(type);
         }
 
         public static Type ComponentType(string name)
@@ -514,8 +479,7 @@ namespace UnityEngine
             return (ScriptableObject)Activator.CreateInstance(t, true);
         }
 
-        // Field paths may go into nested serializable classes and arrays: `textureAtlas[0].texture: hero_tex`.
-        // Values: numbers, bools, enums, strings, Vector2/3 and Color as comma lists, arrays as comma lists;
+        // Values: numbers, bools, enums, strings, Vector2/3 and Color as comma lists;
         // a value for an Object-typed field names another entry of the bundle.
         public static void FillScriptableObject(Object so, string text, Func<string, Type, Object> lookup)
         {
@@ -528,100 +492,16 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                string path = line.Substring(0, colon).Trim();
+                string field = line.Substring(0, colon).Trim();
                 string value = line.Substring(colon + 1).Trim();
                 try
                 {
-                    SetPath(so, path, value, lookup);
+                    Type mt = MemberType(so, field) ?? throw new MissingMemberException(so.GetType().Name, field);
+                    SetMember(so, field, Convert(value, mt, lookup));
                 }
                 catch (Exception e)
                 {
-                    Debug.LogWarning("Asset " + so.name + ": can't set " + path + ": " + e.Message);
-                }
-            }
-        }
-
-        private static void SetPath(object target, string path, string value, Func<string, Type, Object> lookup)
-        {
-            string[] parts = path.Split('.');
-            object cur = target;
-            for (int i = 0; i < parts.Length; i++)
-            {
-                string part = parts[i];
-                int index = -1;
-                int br = part.IndexOf('[');
-                if (br > 0)
-                {
-                    index = int.Parse(part.Substring(br + 1, part.IndexOf(']') - br - 1), CultureInfo.InvariantCulture);
-                    part = part.Substring(0, br);
-                }
-                Type mt = MemberType(cur, part);
-                if (mt == null)
-                {
-                    throw new MissingMemberException(cur.GetType().Name, part);
-                }
-                bool last = i == parts.Length - 1;
-                if (index < 0)
-                {
-                    if (last)
-                    {
-                        SetMember(cur, part, Convert(value, mt, lookup));
-                        return;
-                    }
-                    object next = GetMember(cur, part);
-                    if (next == null)
-                    {
-                        next = Activator.CreateInstance(mt, true);
-                        SetMember(cur, part, next);
-                    }
-                    cur = next;
-                    continue;
-                }
-                Type et = mt.IsArray ? mt.GetElementType() : mt.GetGenericArguments()[0];
-                object coll = GetMember(cur, part);
-                if (mt.IsArray)
-                {
-                    Array arr = (Array)coll ?? Array.CreateInstance(et, 0);
-                    if (arr.Length <= index)
-                    {
-                        Array grown = Array.CreateInstance(et, index + 1);
-                        Array.Copy(arr, grown, arr.Length);
-                        arr = grown;
-                        SetMember(cur, part, arr);
-                    }
-                    if (last)
-                    {
-                        arr.SetValue(Convert(value, et, lookup), index);
-                        return;
-                    }
-                    if (arr.GetValue(index) == null)
-                    {
-                        arr.SetValue(Activator.CreateInstance(et, true), index);
-                    }
-                    cur = arr.GetValue(index);
-                }
-                else
-                {
-                    IList list = (IList)coll;
-                    if (list == null)
-                    {
-                        list = (IList)Activator.CreateInstance(mt);
-                        SetMember(cur, part, list);
-                    }
-                    while (list.Count <= index)
-                    {
-                        list.Add(et.IsValueType ? Activator.CreateInstance(et) : null);
-                    }
-                    if (last)
-                    {
-                        list[index] = Convert(value, et, lookup);
-                        return;
-                    }
-                    if (list[index] == null)
-                    {
-                        list[index] = Activator.CreateInstance(et, true);
-                    }
-                    cur = list[index];
+                    Debug.LogWarning("Asset " + so.name + ": can't set " + field + ": " + e.Message);
                 }
             }
         }
@@ -665,17 +545,6 @@ namespace UnityEngine
             return p == null ? null : p.PropertyType;
         }
 
-        private static object GetMember(object target, string name)
-        {
-            FieldInfo f = FindField(target.GetType(), name);
-            if (f != null)
-            {
-                return f.GetValue(target);
-            }
-            PropertyInfo p = FindProperty(target.GetType(), name);
-            return p != null && p.CanRead ? p.GetValue(target) : null;
-        }
-
         private static void SetMember(object target, string name, object value)
         {
             FieldInfo f = FindField(target.GetType(), name);
@@ -704,25 +573,6 @@ namespace UnityEngine
             if (type == typeof(bool))
             {
                 return value == "1" || value.Equals("true", StringComparison.OrdinalIgnoreCase);
-            }
-            if (type.IsArray || (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)))
-            {
-                Type et = type.IsArray ? type.GetElementType() : type.GetGenericArguments()[0];
-                string[] items = value.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
-                IList list = type.IsArray ? (IList)Array.CreateInstance(et, items.Length) : (IList)Activator.CreateInstance(type);
-                for (int i = 0; i < items.Length; i++)
-                {
-                    object v = Convert(items[i].Trim(), et, lookup);
-                    if (type.IsArray)
-                    {
-                        list[i] = v;
-                    }
-                    else
-                    {
-                        list.Add(v);
-                    }
-                }
-                return list;
             }
             float[] n = value.Split(',').Select(s => s.Trim().Length == 0 ? 0f : float.Parse(s, CultureInfo.InvariantCulture)).ToArray();
             if (type == typeof(Vector2))
