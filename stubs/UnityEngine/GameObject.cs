@@ -183,14 +183,7 @@ namespace UnityEngine
 
         public T GetComponent<T>()
         {
-            foreach (Component c in m_Components)
-            {
-                if (c is T && !c.m_Destroyed)
-                {
-                    return (T)(object)c;
-                }
-            }
-            return default(T);
+            return (T)(object)GetComponent(typeof(T));
         }
 
         public Component GetComponent(Type type)

@@ -280,7 +280,7 @@ namespace UnityEngine
         public static GameObject CloneHierarchy(GameObject original, Dictionary<Object, Object> map)
         {
             List<GameObject> sources = new List<GameObject>();
-            Collect(original, sources);
+            original.CollectAll(sources);
             List<GameObject> copies = new List<GameObject>();
             using (PlayerLoop.SuspendLifecycle())
             {
@@ -368,15 +368,6 @@ namespace UnityEngine
                 }
             }
             return copies[0];
-        }
-
-        private static void Collect(GameObject go, List<GameObject> list)
-        {
-            list.Add(go);
-            foreach (Transform child in go.transform.m_Children)
-            {
-                Collect(child.gameObject, list);
-            }
         }
 
         private static void CopyFields(object src, object dst, Type stop, Dictionary<Object, Object> map)

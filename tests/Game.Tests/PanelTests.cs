@@ -32,9 +32,7 @@ function Main() pm = LuaFramework.PanelManager.New() end";
         var canvas = new GameObject("Canvas", typeof(RectTransform));
         baseLayer = Layer(canvas, "baseLayer");
         center = Layer(canvas, "centerLayer");
-        new GameObject("GameManager").AddComponent<LuaFramework.Main>();
-        Assert.True(PlayerLoop.RunUntil(Program.LuaRan, 5f));
-        lua = AppFacade.Instance.GetManager<LuaManager>(ManagerName.Lua).lua;
+        lua = StartLua();
     }
 
     static Transform Layer(GameObject canvas, string tag)

@@ -39,6 +39,14 @@ public abstract class TestScene : IDisposable
         File.WriteAllText(Path.Combine(streaming, "Lua", name), code);
     }
 
+    /// <summary>Starts the Lua framework as the scene does (GameManager with Main) and gives its Lua state once Main() ran.</summary>
+    protected static LuaInterface.LuaState StartLua()
+    {
+        new GameObject("GameManager").AddComponent<LuaFramework.Main>();
+        Assert.True(PlayerLoop.RunUntil(Program.LuaRan, 5f));
+        return AppFacade.Instance.GetManager<LuaFramework.LuaManager>(LuaFramework.ManagerName.Lua).lua;
+    }
+
     /// <summary>A bundle in the engine stand-in's zip format: entry name, then text or bytes.</summary>
     protected static void WriteBundle(string path, params object[] entries)
     {

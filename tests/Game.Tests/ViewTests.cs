@@ -21,9 +21,7 @@ public class ViewTests : TestScene
         camera = new GameObject("Main Camera");
         camera.tag = "MainCamera";
         camera.AddComponent<Camera>();
-        new GameObject("GameManager").AddComponent<LuaFramework.Main>();
-        Assert.True(PlayerLoop.RunUntil(Program.LuaRan, 5f));
-        lua = AppFacade.Instance.GetManager<LuaManager>(ManagerName.Lua).lua;
+        lua = StartLua();
     }
 
     LuaFunction Fn(string tag) { return (LuaFunction)lua.DoString("return rec('" + tag + "')")[0]; }
