@@ -6,11 +6,17 @@ public class Android2Java
 
     public static void CallStatic(string methodName, params object[] args)
     {
+        using (AndroidJavaClass jc = new AndroidJavaClass(JavaClass))
+        {
+            jc.CallStatic(methodName, args);
+        }
     }
 
     public static ReturnType CallStatic<ReturnType>(string methodName, params object[] args)
     {
-        ReturnType type = default(ReturnType);
-        return type;
+        using (AndroidJavaClass jc = new AndroidJavaClass(JavaClass))
+        {
+            return jc.CallStatic<ReturnType>(methodName, args);
+        }
     }
 }

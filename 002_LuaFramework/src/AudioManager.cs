@@ -121,12 +121,7 @@ public class AudioManager
 		{
 			return;
 		}
-		AudioSource audio = Play(id, emitter, 1, 1, false, true);
-		if (audio != null)
-		{
-			audio.Play();
-			TimerManager.ins.AddTimer(this, string.Empty, audio.clip.length, RecycleAudio, audio); // audio;
-		}
+		Play(id, emitter, 1, 1, false, true);
 	}
 
 	/// <summary>
@@ -404,9 +399,7 @@ public class AudioManager
 		AudioSource audio = Play(path, Camera.main.gameObject.transform, 1, 1, false, true);
 		if (audio != null)
 		{
-			audio.Play();
 			voiceList.Add(audio.gameObject);
-			TimerManager.ins.AddTimer(this, string.Empty, audio.clip.length, RecycleAudio, audio); // audio;
 		}
 	}
 

@@ -46,6 +46,8 @@ public class SManager : Singleton<SManager>
     public AsyncOperation asopen;
     public void SwitchSceneAsync(string name)
     {
+        asopen = SceneManager.LoadSceneAsync(name);
+        asopen.allowSceneActivation = false;
     }
     public void SetallowSceneActivation()
     {

@@ -153,7 +153,7 @@ namespace UnityEngine
         }
     }
 
-    // There is no Java VM here: every call answers default.
+    // There is no Java VM here: a call that returns a value answers default.
     public class AndroidJavaObject : IDisposable
     {
         public ReturnType CallStatic<ReturnType>(string methodName, params object[] args)
@@ -168,8 +168,17 @@ namespace UnityEngine
 
     public class AndroidJavaClass : AndroidJavaObject
     {
+        private readonly string m_ClassName;
+
         public AndroidJavaClass(string className)
         {
+            m_ClassName = className;
+        }
+
+        // Logs the call with its class, method and arguments.
+        public void CallStatic(string methodName, params object[] args)
+        {
+            Debug.Log("AndroidJavaClass " + m_ClassName + "." + methodName + "(" + string.Join(", ", args) + ")");
         }
     }
 }

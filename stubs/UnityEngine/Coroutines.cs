@@ -25,9 +25,11 @@ namespace UnityEngine
 
     public class AsyncOperation : YieldInstruction
     {
+        internal bool m_IsDone = true;
+
         public bool isDone
         {
-            get { return true; }
+            get { return m_IsDone; }
         }
 
         public bool allowSceneActivation { get; set; } = true;

@@ -1,4 +1,4 @@
-// Stand-in of the Unity engine (UnityEngine.SceneManagement) for this build: one scene; LoadScene completes at the start of the next frame.
+// Stand-in of the Unity engine (UnityEngine.SceneManagement) for this build: one scene; LoadScene completes at the start of the next frame, LoadSceneAsync at the start of the first frame after allowSceneActivation turns true.
 using UnityEngine.Events;
 
 namespace UnityEngine.SceneManagement
@@ -23,6 +23,8 @@ namespace UnityEngine.SceneManagement
     {
         private static string s_ActiveName = "";
         private static string s_Pending;
+        private static AsyncOperation s_Async;
+        private static string s_AsyncName;
 
         public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
 
@@ -36,9 +38,23 @@ namespace UnityEngine.SceneManagement
             s_Pending = sceneName;
         }
 
+        // The scene loads on the first frame after allowSceneActivation turns true.
+        public static AsyncOperation LoadSceneAsync(string sceneName)
+        {
+            s_Async = new AsyncOperation { m_IsDone = false };
+            s_AsyncName = sceneName;
+            return s_Async;
+        }
+
         // Destroys what is not kept with DontDestroyOnLoad, then reports the new scene.
         internal static void RunPendingLoad()
         {
+            if (s_Pending == null && s_Async != null && s_Async.allowSceneActivation)
+            {
+                s_Pending = s_AsyncName;
+                s_Async.m_IsDone = true;
+                s_Async = null;
+            }
             if (s_Pending == null)
             {
                 return;
@@ -71,6 +87,7 @@ namespace UnityEngine.SceneManagement
         {
             s_ActiveName = "";
             s_Pending = null;
+            s_Async = null;
         }
     }
 }

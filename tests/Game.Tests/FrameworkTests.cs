@@ -222,16 +222,24 @@ public class FrameworkTests : TestScene
     }
 
     [Fact]
-    public void SwitchSceneRaisesTheLuaFunctionWithTheLoadedScene()
+    public void SwitchSceneKeepsTheFrameworkAndRaisesTheLuaFunction()
     {
-        GameObject gm = StartFramework("function OnScene(s) scene = s end");
-        Object.DontDestroyOnLoad(gm);
+        StartFramework("function OnScene(s) scene = s end\nM = { Ask = function() return 'here' end }");
         SManager.Ins.Init(lua.GetFunction("OnScene"));
         SManager.Ins.SwitchScene("main");
         PlayerLoop.RunFrame();
         Assert.Equal("main", SManager.Ins.GetSceneName());
         Assert.Equal("main", ((Scene)Lua("return scene")[0]).name);
         Assert.True((bool)typeof(SManager).GetField("isGameStart", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(SManager.Ins));
+        SManager.Ins.SwitchSceneAsync("fight");
+        PlayerLoop.RunFrame();
+        Assert.False(SManager.Ins.asopen.isDone);
+        Assert.Equal("main", SManager.Ins.GetSceneName());
+        SManager.Ins.SetallowSceneActivation();
+        PlayerLoop.RunFrame();
+        Assert.True(SManager.Ins.asopen.isDone);
+        Assert.Equal("fight", ((Scene)Lua("return scene")[0]).name);
+        Assert.Equal("here", Util.CallMethod("M", "Ask")[0]);
     }
 
     [Fact]

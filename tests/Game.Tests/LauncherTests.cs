@@ -194,6 +194,7 @@ public class LauncherTests : TestScene
         string version = Game.ins.GetVerFilePath();
         Assert.True(PlayerLoop.RunUntil(() => !File.Exists(version), 30f));
         Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "got.apk")));
+        Assert.Contains("AndroidJavaClass com.calvotix.GameUtil.installApp(" + Path.Combine(Application.persistentDataPath, "got.apk") + ")", Log);
         PlayerLoop.RunFrames(70);
         Assert.True(UI("updateData").activeSelf);
         Assert.False(UI("platView").activeSelf);

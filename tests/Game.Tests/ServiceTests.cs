@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
@@ -110,6 +111,18 @@ public class ServiceTests : TestScene
         Assert.Null(am.Play("hit"));
         PlayerLoop.RunFrames(65);
         Assert.NotNull(am.Play("hit"));
+    }
+
+    [Fact]
+    public void AnEndedAttackSoundIsPooledOnceSoTwoMorePlayOnTwoSources()
+    {
+        Scene();
+        Clip("hit", 0.5f);
+        AudioManager.ins.PlayAttack("hit", camAudio.transform);
+        PlayerLoop.RunFrames(35);
+        AudioManager.ins.PlayAttack("hit", camAudio.transform);
+        AudioManager.ins.PlayAttack("hit", camAudio.transform);
+        Assert.Equal(2, camAudio.GetComponentsInChildren<AudioSource>(true).Count(a => a != camAudio && a.isPlaying));
     }
 
     [Fact]

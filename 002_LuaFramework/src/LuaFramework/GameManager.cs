@@ -7,6 +7,7 @@ namespace LuaFramework
     {
         void Awake()
         {
+            DontDestroyOnLoad(gameObject);
             LuaManager luaManager = AppFacade.Instance.GetManager<LuaManager>(ManagerName.Lua);
             if (luaManager != null)
             {
