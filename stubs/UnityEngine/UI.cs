@@ -360,11 +360,9 @@ namespace UnityEngine.UI
             set { m_OnValueChanged = value; }
         }
 
-        public Vector2 velocity { get; set; }
-
+        // Nothing scrolls by itself here, so there is no movement to stop.
         public virtual void StopMovement()
         {
-            velocity = Vector2.zero;
         }
     }
 

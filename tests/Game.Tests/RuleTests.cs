@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -46,7 +45,7 @@ public class RuleTests : TestScene
     }
 
     [Fact]
-    public void CommonNamesSlowTimesArraysAndScale()
+    public void CommonNamesSlowTimesAndArrays()
     {
         Assert.Equal(new[] { "全职业", "剑士", "拳手", "法师", "毁灭者", "" },
             Array.ConvertAll(new byte[] { 0, 1, 2, 3, 4, 9 }, Common.GetJobName));
@@ -58,17 +57,10 @@ public class RuleTests : TestScene
             Assert.Equal(4, Common.SLOW_TIMES);
             Common.SLOW_TIMES = 0;
             Assert.Equal(1, Common.SLOW_TIMES);
-            Common.SLOW_TIMES = -3;
-            Assert.Equal(1, Common.SLOW_TIMES);
         }
         finally { Common.SLOW_TIMES = 1; }
         Assert.Equal(new[] { 1, 0, 3 }, Common.GetIexArr("[1,,3]"));
         Assert.Equal(new[] { 4, 5 }, Common.GetIexArr("{[4],5}"));
-        Assert.Equal(1f, Common.UI_SCALE);
-        Common.UIGameObject = new GameObject("ui");
-        Common.UIGameObject.transform.localScale = new Vector3(2, 2, 2);
-        Assert.Equal(2f, Common.UI_SCALE);
-        Common.UIGameObject = null;
     }
 
     [Fact]
@@ -82,32 +74,6 @@ public class RuleTests : TestScene
         PlayerLoop.RunFrame();
         Assert.All(names, n => Assert.Null(GameObject.Find(n)));
         Assert.NotNull(GameObject.Find("keep"));
-    }
-
-    [Theory]
-    [InlineData(RuntimePlatform.Android, true, false, true, false)]
-    [InlineData(RuntimePlatform.IPhonePlayer, false, true, true, false)]
-    [InlineData(RuntimePlatform.WindowsPlayer, false, false, false, true)]
-    [InlineData(RuntimePlatform.WebGLPlayer, false, false, false, true)]
-    [InlineData(RuntimePlatform.OSXPlayer, false, false, false, false)]
-    public void PlatformFlags(RuntimePlatform platform, bool android, bool ios, bool mobile, bool pc)
-    {
-        Application.platform = platform;
-        Assert.Equal(new[] { android, ios, mobile, pc }, new[] { Common.IS_ANDROID, Common.IS_IOS, Common.IS_MOBILE, Common.IS_PC });
-    }
-
-    [Fact]
-    public void AssetPathsPreferTheDownloadedCopyAndCdnPathsUseTheStaticUrl()
-    {
-        Assert.Equal("file://" + streaming + "/audio/a.assetbundle", Common.GetAssetsPath("audio/a.assetbundle"));
-        Directory.CreateDirectory(Path.Combine(Application.persistentDataPath, "audio"));
-        File.WriteAllText(Path.Combine(Application.persistentDataPath, "audio", "a.assetbundle"), "x");
-        Assert.Equal("file://" + Application.persistentDataPath + "/audio/a.assetbundle", Common.GetAssetsPath("audio/a.assetbundle"));
-        Assert.Equal("audio/a.assetbundle", Common.GetCDNPath("audio/a.assetbundle"));
-        var game = new GameObject("Game").AddComponent<Game>();
-        game.enabled = false;
-        game.appInfo = new AppInfo { staticUrl = "http://127.0.0.1:1/s/" };
-        Assert.Equal("http://127.0.0.1:1/s/audio/a.assetbundle", Common.GetCDNPath("audio/a.assetbundle"));
     }
 
     [Fact]

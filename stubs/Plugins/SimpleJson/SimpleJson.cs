@@ -2,7 +2,6 @@
 // JSONArray, JSONClass. Values keep their text ("8080" for the number 8080); a missing key gives a
 // node whose string is null and whose AsInt is 0.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Text;
 using System.Text.Json;
@@ -179,7 +178,7 @@ namespace SimpleJson
     {
     }
 
-    public class JSONArray : JSONNode, IEnumerable
+    public class JSONArray : JSONNode
     {
         readonly List<JSONNode> list = new List<JSONNode>();
 
@@ -198,11 +197,6 @@ namespace SimpleJson
             list.Add(aItem);
         }
 
-        public IEnumerator GetEnumerator()
-        {
-            return list.GetEnumerator();
-        }
-
         internal override void Write(StringBuilder sb)
         {
             sb.Append('[');
@@ -218,7 +212,7 @@ namespace SimpleJson
         }
     }
 
-    public class JSONClass : JSONNode, IEnumerable
+    public class JSONClass : JSONNode
     {
         readonly List<KeyValuePair<string, JSONNode>> items = new List<KeyValuePair<string, JSONNode>>();
 
@@ -262,11 +256,6 @@ namespace SimpleJson
                 }
             }
             return -1;
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            return items.GetEnumerator();
         }
 
         internal override void Write(StringBuilder sb)
