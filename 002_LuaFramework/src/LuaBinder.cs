@@ -9,6 +9,8 @@ public static class LuaBinder
     public static void Bind(LuaState L)
     {
         GameNetWrap.Register(L);
+        ByteArrayWrap.Register(L);
+        System_Collections_Generic_Queue_ByteArrayWrap.Register(L);
         LuaFramework_PanelManagerWrap.Register(L);
         DragonBones_UnityDragonBonesDataWrap.Register(L);
     }

@@ -57,36 +57,38 @@ public class NetTests : TestScene
     }
 
     [Fact]
-    public void LuaConnectsSendsAndReceivesThroughGameNetWrap()
+    public void LuaConnectsSendsAndReadsPacketsThroughTheWraps()
     {
-        using (var lua = new LuaState())
-        {
-            LuaBinder.Bind(lua);
-            lua.DoString(@"
-                function Open(port, queue)
-                    net = GameNet.New()
-                    net.connectedCall = function(ok) print('connected ' .. tostring(ok)) end
-                    return net:Connect('127.0.0.1', port, queue)
+        WriteLua("Main.lua", @"LuaTimerManager = {}
+            function Main()
+                q, net = System.Collections.Generic.Queue_ByteArray.New(), GameNet.New()
+                net.connectedCall = function(ok) connected = ok end
+                step = net:Connect('127.0.0.1', " + Port + @", q)
+            end
+            function LuaTimerManager.FixedUpdate()
+                if not connected then return step and step:MoveNext() end -- step Connect until connectedCall(true)
+                for i = 1, sent and 0 or 2 do -- two packets, once
+                    local b = ByteArray.New()
+                    b:WriteByte(i) b:WriteShort(-i) b:WriteInt(i * 256) b:WriteString('p' .. i) b:WriteBytes('\0z')
+                    net:Send(b)
                 end
-                function Push(ba) net:Send(ba) net:Update() return net:IsConnected() end");
-            var connect = (IEnumerator)lua.GetFunction("Open").Call(Port, queue)[0];
-            CoroutineManager.ins.StartLoader(connect);
-            Assert.True(PlayerLoop.RunUntil(() => Log.Contains("connected "), 30f));
-            Assert.Contains("connected true", Log);
-            using (Socket peer = server.AcceptSocket())
-            {
-                var ba = new ByteArray();
-                ba.WriteInt(258);
-                ba.WriteString("hi");
-                peer.Send(Packet(9, 8));
-                Thread.Sleep(20);
-                Assert.Equal(true, lua.GetFunction("Push").Call(ba)[0]);
-                var got = new byte[16];
-                Assert.Equal(12, peer.Receive(got));
-                Assert.Equal(new byte[] { 0, 0, 0, 8, 0, 0, 1, 2, 0, 2, (byte)'h', (byte)'i' }, got[..12]);
-                Assert.Equal(new byte[] { 9, 8 }, queue.Dequeue().ToArray());
-            }
-            lua.DoString("net:RealDisConnect()");
+                sent = true
+                net:Update()
+                if q.Count == 2 then
+                    local a, b = q:Dequeue(), q:Dequeue()
+                    got = table.concat({ a.Length, a:ReadInt(), a:ReadString(), b:ReadByte(), b:ReadShort(), b:ReadBytes(b.BytesAvailable) }, ' ')
+                end
+            end");
+        LuaState lua = StartLua();
+        Assert.True(PlayerLoop.RunUntil(() => lua.DoString("return sent")[0] != null, 30f));
+        using (Socket peer = server.AcceptSocket())
+        {
+            var got = new byte[34];
+            for (int n = 0; n < got.Length;) n += peer.Receive(got, n, got.Length - n, SocketFlags.None);
+            Assert.Equal("00-00-00-0D-01-FF-FF-00-00-01-00-00-02-70-31-00-7A-00-00-00-0D-02-FF-FE-00-00-02-00-00-02-70-32-00-7A", BitConverter.ToString(got));
+            peer.Send(Packet(0, 0, 1, 2, 0, 2, (byte)'h', (byte)'i').Concat(Packet(7, 0xFF, 0xFE, (byte)'o', (byte)'k')).ToArray());
+            Assert.True(PlayerLoop.RunUntil(() => lua.DoString("return got")[0] != null, 5f));
+            Assert.Equal("8 258 hi 7 -2 ok", lua.DoString("return got")[0]);
         }
     }
 

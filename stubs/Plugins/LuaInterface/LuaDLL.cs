@@ -29,6 +29,21 @@ namespace LuaInterface
             }
         }
 
+        public static void lua_pushinteger(IntPtr L, long n)
+        {
+            KLua l = KLua.FromIntPtr(L);
+            l.CheckStack(1);
+            l.PushInteger(n);
+        }
+
+        /// <summary>Pushes the first size bytes of str as a Lua string.</summary>
+        public static void lua_pushlstring(IntPtr L, byte[] str, int size)
+        {
+            KLua l = KLua.FromIntPtr(L);
+            l.CheckStack(1);
+            l.PushBuffer(str.AsSpan(0, size).ToArray());
+        }
+
         public static void lua_pushboolean(IntPtr L, bool value)
         {
             KLua l = KLua.FromIntPtr(L);

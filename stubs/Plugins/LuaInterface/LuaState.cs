@@ -210,6 +210,8 @@ return H
             }
             bareRef = FieldRef("bare");
             lua.SetTop(0);
+            // tolua's own base types that the project's Lua uses.
+            System_Collections_IEnumeratorWrap.Register(this);
         }
 
         /// <summary>The main thread's lua_State pointer.</summary>
@@ -668,6 +670,20 @@ return H
                 {
                     reference = r;
                     break;
+                }
+            }
+            if (reference == bareRef)
+            {
+                // No registered class along the base chain: the class of a registered interface it
+                // implements (a pushed IEnumerator).
+                foreach (Type i in type.GetInterfaces())
+                {
+                    int r;
+                    if (classRefs.TryGetValue(i, out r))
+                    {
+                        reference = r;
+                        break;
+                    }
                 }
             }
             metatableOfType[type] = reference;
