@@ -82,7 +82,7 @@ public static class Program
         return null;
     }
 
-    private static string FindRoot()
+    public static string FindRoot()
     {
         string dir = AppContext.BaseDirectory;
         while (dir != null && !File.Exists(Path.Combine(dir, "Game.csproj")))

@@ -1,6 +1,6 @@
-// Stand-in of the Reporter log viewer for this build: it keeps the log lines it is given (AddLog) and
-// OnGUIDraw, which ReporterGUI calls every OnGUI pass, writes the ones not shown yet to the console.
-// (The engine stand-in has no log event to subscribe to.)
+// Stand-in of the Reporter log viewer for this build: while enabled it keeps the lines of the engine's log
+// (Application.logMessageReceived) and OnGUIDraw, which ReporterGUI calls every OnGUI pass, writes the ones
+// not shown yet to the console.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -10,17 +10,33 @@ public class Reporter : MonoBehaviour
     readonly List<string> lines = new List<string>();
     int shown;
 
-    /// <summary>Keeps one log line for the next OnGUIDraw.</summary>
-    public void AddLog(string line)
+    void OnEnable()
     {
-        lines.Add(line);
+        Application.logMessageReceived += CaptureLog;
+    }
+
+    void OnDisable()
+    {
+        Application.logMessageReceived -= CaptureLog;
+    }
+
+    // Debug may be called from any thread.
+    void CaptureLog(string condition, string stackTrace, LogType type)
+    {
+        lock (lines)
+        {
+            lines.Add(type == LogType.Log ? condition : type + ": " + condition);
+        }
     }
 
     public void OnGUIDraw()
     {
-        for (; shown < lines.Count; shown++)
+        lock (lines)
         {
-            Console.Out.WriteLine("[Reporter] " + lines[shown]);
+            for (; shown < lines.Count; shown++)
+            {
+                Console.Out.WriteLine("[Reporter] " + lines[shown]);
+            }
         }
     }
 }

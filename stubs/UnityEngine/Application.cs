@@ -10,6 +10,11 @@ namespace UnityEngine
         private static string s_DataPath = Path.Combine(AppContext.BaseDirectory, "Data");
         private static string s_PersistentDataPath = Path.Combine(Path.GetTempPath(), "unity-standin-persistent");
 
+        public delegate void LogCallback(string condition, string stackTrace, LogType type);
+
+        // Raised by Debug for each line it writes.
+        public static event LogCallback logMessageReceived;
+
         public static RuntimePlatform platform { get; set; } = RuntimePlatform.WindowsPlayer;
 
         public static bool isMobilePlatform
@@ -47,28 +52,42 @@ namespace UnityEngine
         {
             isQuitRequested = false;
         }
+
+        // The stack trace is the exception's, else that of Debug's caller.
+        internal static void RaiseLog(string condition, Exception exception, LogType type)
+        {
+            logMessageReceived?.Invoke(condition, exception != null ? exception.StackTrace : new System.Diagnostics.StackTrace(3, true).ToString(), type);
+        }
     }
 
     public static class Debug
     {
         public static void Log(object message)
         {
-            Console.Out.WriteLine(Convert.ToString(message));
+            Write("", message, LogType.Log);
         }
 
         public static void LogWarning(object message)
         {
-            Console.Out.WriteLine("Warning: " + Convert.ToString(message));
+            Write("Warning: ", message, LogType.Warning);
         }
 
         public static void LogError(object message)
         {
-            Console.Out.WriteLine("Error: " + Convert.ToString(message));
+            Write("Error: ", message, LogType.Error);
         }
 
         public static void LogException(Exception exception)
         {
             Console.Out.WriteLine("Exception: " + exception);
+            Application.RaiseLog(exception.GetType().Name + ": " + exception.Message, exception, LogType.Exception);
+        }
+
+        private static void Write(string prefix, object message, LogType type)
+        {
+            string text = Convert.ToString(message);
+            Console.Out.WriteLine(prefix + text);
+            Application.RaiseLog(text, null, type);
         }
     }
 

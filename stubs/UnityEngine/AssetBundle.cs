@@ -156,9 +156,10 @@ namespace UnityEngine
             return null;
         }
 
+        // An image answers its Sprite; its Texture2D stays reachable through LoadAsset<Texture2D> and sprite.texture.
         public Object LoadAsset(string name)
         {
-            return FindObject(name, typeof(Object));
+            return FindObject(name, typeof(Sprite)) ?? FindObject(name, typeof(Object));
         }
 
         public T LoadAsset<T>(string name) where T : Object

@@ -1,4 +1,4 @@
-// Stand-in of the Unity engine (Resources) for this build: a file <Application.dataPath>/Resources/<path>.<any extension> gives a blank placeholder of the asked type.
+// Stand-in of the Unity engine (Resources) for this build: a file <Application.dataPath>/Resources/<path>.<any extension> gives a blank placeholder of the asked type (a component type: the component the file's prefab holds, else null).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -77,7 +77,7 @@ namespace UnityEngine
                 {
                     return go;
                 }
-                return go.GetComponent(type) ?? go.AddComponent(type);
+                return go.GetComponent(type);
             }
             if (type == typeof(AudioClip))
             {

@@ -223,6 +223,14 @@ namespace UnityEngine
         WebGLPlayer = 17
     }
 
+    public enum LogType
+    {
+        Error = 0,
+        Warning = 2,
+        Log = 3,
+        Exception = 4
+    }
+
     public enum KeyCode
     {
         None = 0,

@@ -182,8 +182,6 @@ public class DragonBonesTests : TestScene
         StartPreview();
         var camera = new GameObject("Main Camera") { tag = "MainCamera" };
         camera.AddComponent<Camera>();
-        Directory.CreateDirectory(Path.Combine(dataDir, "Resources/p/Prefabs"));
-        File.WriteAllText(Path.Combine(dataDir, "Resources/p/Prefabs/s6.prefab"), ". ParticleSystem");
         UnityArmatureComponent uac = Hero("h", 2);
         (uac.armature.GetSlot("weapon").display as GameObject).transform.localPosition = new Vector3(0.5f, 1, 0);
 

@@ -89,6 +89,7 @@ public class FrameworkTests : TestScene
         AppConst.LuaBundleMode = true;
         try
         {
+            Directory.Delete(Path.Combine(streaming, "Lua"));
             WriteBundle(Path.Combine(streaming, "lua", "lua.unity3d"), "Main.lua", "require 'x'\nfunction Main() mainRan = X end");
             WriteBundle(Path.Combine(streaming, "lua", "x.unity3d"), "x.lua", "X = 'from x'");
             StartFramework();
@@ -235,17 +236,21 @@ public class FrameworkTests : TestScene
     }
 
     [Fact]
-    public void ReporterGuiDrawsTheReporterOnEachOnGui()
+    public void ReporterGuiDrawsTheGameLogOnTheNextOnGui()
     {
         var go = new GameObject("Reporter");
         var reporter = go.AddComponent<Reporter>();
         go.AddComponent<ReporterGUI>();
-        reporter.AddLog("first");
+        Debug.Log("first");
         PlayerLoop.RunFrame();
         Assert.Contains("[Reporter] first", Log);
-        reporter.AddLog("second");
+        Debug.LogError("second");
         PlayerLoop.RunFrame();
-        Assert.Contains("[Reporter] second", Log);
+        Assert.Contains("[Reporter] Error: second", Log);
+        reporter.enabled = false;
+        Debug.Log("third");
+        PlayerLoop.RunFrame();
+        Assert.DoesNotContain("[Reporter] third", Log);
     }
 
     private void Set(string names, params object[] values)

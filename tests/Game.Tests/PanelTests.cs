@@ -146,7 +146,7 @@ function Main() pm = LuaFramework.PanelManager.New() end";
         Assert.Null(free.transform.parent);
         Assert.Same(center, child.transform.parent);
         var image = new GameObject("i").AddComponent<Image>();
-        image.sprite = ABMgr.ins.GetAB(Bag).asset.LoadAsset<Sprite>("icon");
+        Assert.True(pm.SetModuleIcon(image, "bag", "icon"));
         Assert.False(pm.SetModuleIcon(image, "bag", "nothing"));
         Assert.Equal("icon", image.sprite.name);
         Assert.False(pm.SetModuleIcon(image, "bag", null));
@@ -241,7 +241,7 @@ function Main() pm = LuaFramework.PanelManager.New() end";
     {
         AssetBundle ab = Ab("bag", "icon.png", new byte[1], "bg.png", new byte[1]);
         var w = new AssetBundleWrapper(ab, Bag);
-        Object icon = w.Load("icon"), bg = ab.LoadAsset<Texture2D>("bg");
+        Object icon = ((Sprite)w.Load("icon")).texture, bg = ab.LoadAsset<Texture2D>("bg");
         w.Load("icon");
         w.DestroyUsedTexture();
         Assert.True(icon == null);

@@ -9,7 +9,7 @@ using Xunit;
 // The engine stand-in and the project's singletons are process-wide: tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>A fresh scene and data folder for each test, and files in the formats the code reads.</summary>
+/// <summary>A fresh scene and data folder (with the shipped Data/Resources) for each test, and files in the formats the code reads.</summary>
 public abstract class TestScene : IDisposable
 {
     protected readonly string dataDir;
@@ -25,6 +25,13 @@ public abstract class TestScene : IDisposable
         dataDir = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
         streaming = Path.Combine(dataDir, "StreamingAssets");
         Directory.CreateDirectory(Path.Combine(streaming, "Lua"));
+        string shipped = Path.Combine(Program.FindRoot(), "Data");
+        foreach (string f in Directory.GetFiles(Path.Combine(shipped, "Resources"), "*", SearchOption.AllDirectories))
+        {
+            string to = Path.Combine(dataDir, Path.GetRelativePath(shipped, f));
+            Directory.CreateDirectory(Path.GetDirectoryName(to));
+            File.Copy(f, to);
+        }
         Application.dataPath = dataDir;
         Application.persistentDataPath = Path.Combine(dataDir, "persistent");
         Directory.CreateDirectory(Application.persistentDataPath);

@@ -34,21 +34,14 @@ public class ViewTests : TestScene
         return go;
     }
 
-    void Resource(string path)
-    {
-        string file = Path.Combine(dataDir, "Resources", path);
-        Directory.CreateDirectory(Path.GetDirectoryName(file));
-        File.WriteAllBytes(file, path.EndsWith(".wav") ? Wav(0.1f) : new byte[0]);
-    }
-
     static PointerEventData Click { get { return new PointerEventData(); } }
 
     [Fact]
     public void ViewFindsChildrenAndClicksPlayTheSoundThenCallLua()
     {
         StartFramework();
-        Resource("audio/btn_click.wav");
-        Resource("prefabs/animation/ClickButton.controller");
+        Directory.CreateDirectory(Path.Combine(dataDir, "Resources/audio"));
+        File.WriteAllBytes(Path.Combine(dataDir, "Resources/audio/btn_click.wav"), Wav(0.1f));
         var root = new GameObject("view");
         var panel = Child(root, "panel");
         var btn = Child(panel, "btn");
@@ -300,7 +293,6 @@ public class ViewTests : TestScene
     [Fact]
     public void GrayStateGraysImagesTextsAndShadowsOnceAndRestoresThem()
     {
-        foreach (string f in new[] { "MyHalfShaderGray.mat", "MyShaderGray.mat", "UI-Default.shader" }) Resource("shader/" + f);
         var root = new GameObject("view", typeof(Image));
         var image = root.GetComponent<Image>();
         image.sprite = new Sprite(Tex("bg_etc"));
@@ -332,7 +324,6 @@ public class ViewTests : TestScene
     [Fact]
     public void GamePoolCachesMaterialsPerTextureAndRecyclesAndDestroysThem()
     {
-        foreach (string f in new[] { "UIETC.mat", "HALF.mat", "Sprites-Default.mat" }) Resource("shader/" + f);
         Texture2D etc = Tex("a_etc"), half = Tex("b_etc");
         Material m = GamePool.GetETCMaterial(etc);
         Assert.Same(etc, m.GetTexture("_AlphaTex"));

@@ -27,11 +27,11 @@ namespace LuaFramework
         }
 
         /// <summary>
-        /// True when the Lua folder exists; otherwise logs an error.
+        /// True when the Lua folder (in bundle mode the lua/ folder of the bundles) exists; otherwise logs an error.
         /// </summary>
         public static bool CheckEnvironment()
         {
-            string luaPath = DataPath + "Lua";
+            string luaPath = DataPath + (AppConst.LuaBundleMode ? "lua" : "Lua");
             if (!Directory.Exists(luaPath))
             {
                 Debug.LogError("Lua folder not found: " + luaPath);
