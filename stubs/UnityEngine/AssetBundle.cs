@@ -1,4 +1,4 @@
-// Stand-in of the Unity engine (AssetBundle, AssetBundleManifest) for this build: a bundle is a zip archive whose entries are the assets (format in shared design: text prefabs, .asset files, a manifest entry).
+// Stand-in of the Unity engine (AssetBundle, AssetBundleManifest) for this build: a bundle is a zip archive whose entries are the assets, read by AssetReader below (text prefabs, .asset ScriptableObjects, an AssetBundleManifest entry of `bundle: dep dep` lines).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -6,7 +6,6 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Reflection;
-using System.Text;
 
 namespace UnityEngine
 {
@@ -263,7 +262,6 @@ namespace UnityEngine
             switch (ext)
             {
                 case ".png":
-                case ".jpg":
                     Texture2D tex = new Texture2D(0, 0);
                     tex.name = assetName;
                     list.Add(tex);
@@ -273,7 +271,6 @@ namespace UnityEngine
                     list.Add(AudioClip.FromWav(assetName, data));
                     break;
                 case ".ttf":
-                case ".otf":
                     list.Add(new Font(assetName));
                     break;
                 case ".prefab":
@@ -302,42 +299,36 @@ namespace UnityEngine
         }
 
         // Prefab text: one object per line, `path/to/child Component Component...` ("." is the root);
-        // `inactive` deactivates that object; `member=value` sets a field/property of the component before it
-        // (or, before any component, of the GameObject: tag, layer). Every object has a RectTransform. Paths with spaces go in double quotes.
+        // `member=value` sets a field/property of the component before it. Every object has a RectTransform.
         public static GameObject ParsePrefab(string rootName, string text)
         {
             GameObject root = GameObject.CreateAsset(rootName);
             root.ReplaceTransform(new RectTransform());
             foreach (string raw in text.Split('\n'))
             {
-                List<string> tokens = Tokenize(raw.Trim());
-                if (tokens.Count == 0 || tokens[0].StartsWith("#"))
+                string[] tokens = raw.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+                if (tokens.Length == 0)
                 {
                     continue;
                 }
                 GameObject go = Ensure(root, tokens[0]);
-                object target = go;
-                for (int i = 1; i < tokens.Count; i++)
+                Component target = null;
+                for (int i = 1; i < tokens.Length; i++)
                 {
                     string tok = tokens[i];
                     int eq = tok.IndexOf('=');
-                    if (tok == "inactive")
-                    {
-                        go.m_ActiveSelf = false;
-                    }
-                    else if (eq > 0)
+                    if (eq > 0 && target != null)
                     {
                         string member = tok.Substring(0, eq);
                         string value = tok.Substring(eq + 1);
-                        object t = target;
-                        Type mt = MemberType(t, member);
+                        Type mt = MemberType(target, member);
                         if (mt == null)
                         {
-                            Debug.LogWarning("Prefab " + rootName + ": no member " + member + " on " + t.GetType().Name);
+                            Debug.LogWarning("Prefab " + rootName + ": no member " + member + " on " + target.GetType().Name);
                         }
                         else
                         {
-                            SetMember(t, member, Convert(value, mt, (Func<string, Type, Object>)null));
+                            SetMember(target, member, Convert(value, mt, null));
                         }
                     }
                     else
@@ -353,41 +344,6 @@ namespace UnityEngine
                 }
             }
             return root;
-        }
-
-        private static List<string> Tokenize(string line)
-        {
-            List<string> tokens = new List<string>();
-            StringBuilder sb = new StringBuilder();
-            bool quoted = false;
-            bool any = false;
-            foreach (char c in line)
-            {
-                if (c == '"')
-                {
-                    quoted = !quoted;
-                    any = true;
-                }
-                else if (char.IsWhiteSpace(c) && !quoted)
-                {
-                    if (any)
-                    {
-                        tokens.Add(sb.ToString());
-                    }
-                    sb.Clear();
-                    any = false;
-                }
-                else
-                {
-                    sb.Append(c);
-                    any = true;
-                }
-            }
-            if (any)
-            {
-                tokens.Add(sb.ToString());
-            }
-            return tokens;
         }
 
         private static GameObject Ensure(GameObject root, string path)
@@ -480,7 +436,7 @@ namespace UnityEngine
             return (ScriptableObject)Activator.CreateInstance(t, true);
         }
 
-        // Values: numbers, bools, enums, strings, Vector2/3 and Color as comma lists;
+        // Values: numbers, strings, Vector2/3 as comma lists;
         // a value for an Object-typed field names another entry of the bundle.
         public static void FillScriptableObject(Object so, string text, Func<string, Type, Object> lookup)
         {
@@ -567,14 +523,6 @@ namespace UnityEngine
             {
                 return value;
             }
-            if (type.IsEnum)
-            {
-                return Enum.Parse(type, value, true);
-            }
-            if (type == typeof(bool))
-            {
-                return value == "1" || value.Equals("true", StringComparison.OrdinalIgnoreCase);
-            }
             float[] n = value.Split(',').Select(s => s.Trim().Length == 0 ? 0f : float.Parse(s, CultureInfo.InvariantCulture)).ToArray();
             if (type == typeof(Vector2))
             {
@@ -583,10 +531,6 @@ namespace UnityEngine
             if (type == typeof(Vector3))
             {
                 return new Vector3(n[0], n.Length > 1 ? n[1] : 0f, n.Length > 2 ? n[2] : 0f);
-            }
-            if (type == typeof(Color))
-            {
-                return new Color(n[0], n.Length > 1 ? n[1] : 0f, n.Length > 2 ? n[2] : 0f, n.Length > 3 ? n[3] : 1f);
             }
             return System.Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
         }
