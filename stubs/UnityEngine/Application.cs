@@ -56,7 +56,11 @@ namespace UnityEngine
         // The stack trace is the exception's, else that of Debug's caller.
         internal static void RaiseLog(string condition, Exception exception, LogType type)
         {
-            logMessageReceived?.Invoke(condition, exception != null ? exception.StackTrace : new System.Diagnostics.StackTrace(3, true).ToString(), type);
+            LogCallback handler = logMessageReceived;
+            if (handler != null)
+            {
+                handler(condition, exception != null ? exception.StackTrace : new System.Diagnostics.StackTrace(3, true).ToString(), type);
+            }
         }
     }
 
