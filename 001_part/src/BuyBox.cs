@@ -75,6 +75,8 @@ public class BuyBox : MonoBehaviour
 
 	public void DoSend()
 	{
+		if(null == Mess)
+			return;
 		Debug.Log ("Send: " + DataBuff);
 		Mess.Write(DataBuff.ToCharArray(), 0, DataBuff.Length);
 	}

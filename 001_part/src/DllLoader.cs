@@ -23,10 +23,17 @@ public class DllLoader : MonoBehaviour
         {
             WWW www = new WWW(DllPath(dll));
             yield return www;
+            if (!string.IsNullOrEmpty(www.error))
+            {
+                Game.GetAlert().showAlert("下载失败 " + www.error);
+                www.Dispose();
+                yield break;
+            }
 
             GameUtil.WriteDownLoadedFile (www.url, www.bytes);
 
             byte[] dllByte = DecryptDll(GameUtil.UnZipData(www.bytes));
+            www.Dispose();
 
             Assembly assembly = Assembly.Load(dllByte);
 

@@ -130,8 +130,17 @@ public class Game : MonoBehaviour
         WWW www = new WWW(appInfo.surl);
         yield return www;
 
-        SimpleJson.JSONNode appJson = SimpleJson.JSON.Parse(www.text);
-        SimpleJson.JSONArray arrServer = appJson.AsArray;
+        SimpleJson.JSONNode appJson = string.IsNullOrEmpty(www.error) ? SimpleJson.JSON.Parse(www.text) : null;
+        www.Dispose();
+        SimpleJson.JSONArray arrServer = appJson == null ? null : appJson.AsArray;
+        if (arrServer == null)
+        {
+            GetAlert().showAlert("服务器列表加载失败", "提示", () =>
+            {
+                StartCoroutine(RequestAppInfo(onRequestApp));
+            }, "重新加载");
+            yield break;
+        }
         for (int i = 0; i < arrServer.Count; i++)
         {
             SimpleJson.JSONNode server = SimpleJson.JSON.Parse(arrServer[i].ToString());
@@ -158,6 +167,7 @@ public class Game : MonoBehaviour
 			www = new WWW (GameUtil.GetStreamingAssetsPath ("channel"));
             yield return www;
             channel = www.text.Trim();
+            www.Dispose();
         }
 
         appInfo.channel = channel;

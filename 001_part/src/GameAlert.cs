@@ -11,6 +11,7 @@ public class GameAlert : MonoBehaviour
     private Button canelButton;
     private Text canelText;
     private Button closeButton;
+    private Vector3 okPosition;
 
     private Action okCallBack;
     private Action<object> okParamCallBack;
@@ -31,6 +32,7 @@ public class GameAlert : MonoBehaviour
         okText = GetText("ok/Text");
         canelText = GetText("canel/Text");
         closeButton = GetButton("closeBtn",close);
+        okPosition = okButton.transform.localPosition;
     }
     void Start()
     {
@@ -52,6 +54,7 @@ public class GameAlert : MonoBehaviour
         isRightClickClose = true;
         isLeftClickClose = true;
         okButton.gameObject.SetActive(true);
+        okButton.transform.localPosition = okPosition;
         canelButton.gameObject.SetActive(true);
         closeButton.gameObject.SetActive(true);
         gameObject.SetActive(false);
@@ -59,34 +62,39 @@ public class GameAlert : MonoBehaviour
 
     public void okClick()
     {
-        if (okCallBack != null)
-        {
-            okCallBack();
-        }
-        if (okParamCallBack != null)
-        {
-            okParamCallBack(okParam);
-        }
-
+        Action callBack = okCallBack;
+        Action<object> paramCallBack = okParamCallBack;
+        object param = okParam;
         if (isRightClickClose)
         {
             close();
+        }
+        if (callBack != null)
+        {
+            callBack();
+        }
+        if (paramCallBack != null)
+        {
+            paramCallBack(param);
         }
         
     }
     public void canelClick()
     {
-        if(canelCallBack != null)
-        {
-            canelCallBack();
-        }
-        if(canelParamCallBack != null)
-        {
-            canelParamCallBack(canelParam);
-        }
+        Action callBack = canelCallBack;
+        Action<object> paramCallBack = canelParamCallBack;
+        object param = canelParam;
         if (isLeftClickClose)
         {
             close();
+        }
+        if(callBack != null)
+        {
+            callBack();
+        }
+        if(paramCallBack != null)
+        {
+            paramCallBack(param);
         }
     }
 

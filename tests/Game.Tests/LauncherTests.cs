@@ -107,6 +107,21 @@ public class LauncherTests : TestScene
     }
 
     [Fact]
+    public void AFailedServerListOffersAReloadThatGoesOn()
+    {
+        Boot(beforeInterim: () =>
+        {
+            string list = Path.Combine(www, "servers.json");
+            File.Move(list, list + ".x");
+            Assert.True(PlayerLoop.RunUntil(() => Txt("ok/Text") == "重新加载", 30f));
+            Assert.True(UI("alert").activeSelf);
+            File.Move(list + ".x", list);
+            UI("alert/ok").GetComponent<Button>().onClick.Invoke();
+        });
+        Assert.Equal("S", ((Dictionary<int, Hashtable>)args["server_list"])[1]["name"]);
+    }
+
+    [Fact]
     public void GameInitChildSkipsTheSecondInterim()
     {
         Boot(beforeInterim: () =>
@@ -140,6 +155,11 @@ public class LauncherTests : TestScene
         Hashtable init = Game.ins.InitArgs(Game.ins.appInfo);
         DllLoader.InvokeAssembly("LogicInitManager", "ins", "Init", new object[] { init });
         Assert.Same(init, LogicInitManager.calls[1]);
+
+        File.Delete(Path.Combine(streaming, "bytes", "Config.bytes"));
+        Game.ins.gameObject.AddComponent<DllLoader>();
+        Assert.True(PlayerLoop.RunUntil(() => UI("alert").activeSelf, 5f));
+        Assert.StartsWith("下载失败 ", Txt("content"));
     }
 
     [Fact]
@@ -273,7 +293,11 @@ public class LauncherTests : TestScene
         alert.canelClick();
         alert.showAlert("c6");
         alert.okClick();
-        Assert.Equal(new object[] { "ok2", "p3", "no4", "q5" }, got);
+        alert.showAlert("c7", "t7", () => alert.showAlert("c8", "t8", () => got.Add("ok8"), "o8"), "o7", () => { }, "n7");
+        alert.okClick();
+        Assert.Equal(new[] { "c8", "o8" }, new[] { Txt("content"), Txt("ok/Text") });
+        alert.okClick();
+        Assert.Equal(new object[] { "ok2", "p3", "no4", "q5", "ok8" }, got);
         Assert.False(alert.gameObject.activeSelf);
         Assert.Equal(new[] { "提示", "确定", "取消" }, new[] { Txt("title"), Txt("ok/Text"), Txt("canel/Text") });
     }
@@ -296,6 +320,7 @@ public class LauncherTests : TestScene
         UI("alert/closeBtn").GetComponent<Button>().onClick.Invoke();
         Assert.False(alert.gameObject.activeSelf);
         Assert.True(UI("alert/ok").activeSelf && UI("alert/canel").activeSelf && UI("alert/closeBtn").activeSelf);
+        Assert.Equal(Vector3.zero, UI("alert/ok").transform.localPosition);
         alert.showAlert("c");
         alert.okClick();
         Assert.False(alert.gameObject.activeSelf);
@@ -314,6 +339,7 @@ public class LauncherTests : TestScene
         BuyBox box = BuyBox.Instance;
         Assert.Same(box, BuyBox.Instance);
         box.Init(script);
+        box.Show();
         Assert.True(PlayerLoop.RunUntil(() => Log.Contains("BuyBox launched success!"), 60f));
         Assert.True(Time.time >= 5f);
         buyBoxPid = int.Parse(File.ReadAllText(pid));
