@@ -72,26 +72,34 @@ public class AudioManager
 		MyDebug.Log("AudioManager::Play()");
 	}
 
-	private WWW www;
 	private List<string> loadingList = new List<string>();
 	/// <summary>
 	/// Tries the local assets path first and falls back to the CDN only if that request reports an
-	/// error. The bytes it got are then written to disk.
+	/// error. The bytes it got are then written to disk. A second load of the same file waits until
+	/// the first is done; when both requests fail, cb is not called.
 	/// </summary>
 	IEnumerator LoadAssets(string fileName, Action<AudioClip> cb)
 	{
-		if (loadingList.Contains(fileName))
+		while (loadingList.Contains(fileName))
 		{
-			yield return www;
+			yield return null;
 		}
 		loadingList.Add(fileName);
 		string bundlePath = Common.GetAssetsPath("audio/" + fileName + ".assetbundle");
-		www = new WWW(bundlePath);
+		WWW www = new WWW(bundlePath);
 		yield return www;
 		if (!string.IsNullOrEmpty(www.error))
 		{
+			www.Dispose();
 			www = new WWW(Common.GetCDNPath("audio/" + fileName + ".assetbundle"));
 			yield return www;
+		}
+		// Nothing below waits, so a second load of this file starts only after this one is done.
+		loadingList.Remove(fileName);
+		if (!string.IsNullOrEmpty(www.error))
+		{
+			www.Dispose();
+			yield break;
 		}
 		GameUtil.WriteDownLoadedFile(www.url, www.bytes);
 		AssetBundle asset = www.assetBundle;
@@ -101,7 +109,6 @@ public class AudioManager
 		// it.
 		asset.Unload(false);
 		www.Dispose();
-		loadingList.Remove(fileName);
 	}
 
 	public void StopBG()

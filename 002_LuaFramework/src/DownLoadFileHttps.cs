@@ -67,8 +67,8 @@ public class DownLoadFileHttps
 		}
 
 		var timerManager = TimerManager.ins;
-		// Timeout watchdog; beginLoad removes it once the request finishes.
-		timerManager.AddTimer(this, "HttPTimer", 180, onTimeOutLoadHandler);
+		// Timeout watchdog (the given timeout, else 180 s); beginLoad removes it once the request finishes.
+		timerManager.AddTimer(this, "HttPTimer", _timeOut > 0 ? _timeOut : 180, onTimeOutLoadHandler);
 		_fullUrl = _url + _fileName;
 		CoroutineManager.ins.StartLoader(beginLoad(_fullUrl));
 

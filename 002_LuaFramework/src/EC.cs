@@ -96,20 +96,22 @@ public class EC
     }
 
     /// <summary>
-    /// Iterates backwards so a handler may remove itself or earlier entries during dispatch;
-    /// later-added handlers run first. A handler that removes entries with higher indices may cause
-    /// an index to be skipped or go out of range.
+    /// Iterates backwards over a copy, so later-added handlers run first and each runs at most once;
+    /// a handler removed during dispatch is not called after its removal.
     /// </summary>
     public static void dispatch(string msg, object param)
     {
         if (msgHandler1.ContainsKey(msg))
         {
-            List<Action<object>> list = msgHandler1[msg];
+            List<Action<object>> list = new List<Action<object>>(msgHandler1[msg]);
 
             for (int i = list.Count - 1; i >= 0; i--)
             {
                 Action<object> fun = list[i];
-                fun(param);
+                if (msgHandler1[msg].Contains(fun))
+                {
+                    fun(param);
+                }
             }
         }
 
@@ -119,12 +121,15 @@ public class EC
     {
         if (msgHandler0.ContainsKey(msg))
         {
-            List<Action> list = msgHandler0[msg];
+            List<Action> list = new List<Action>(msgHandler0[msg]);
 
             for (int i = list.Count - 1; i >= 0; i--)
             {
                 Action fun = list[i];
-                fun();
+                if (msgHandler0[msg].Contains(fun))
+                {
+                    fun();
+                }
             }
         }
 

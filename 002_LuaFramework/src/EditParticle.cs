@@ -48,6 +48,12 @@ public class EditParticle : MonoBehaviour
             DestroyImmediate(go2);
         }
         var aa = Resources.Load("particleeffect/prefabs/" + particleEffectName) as GameObject;
+        // A name with no prefab is remembered too, so it is not tried again every frame.
+        if (aa == null)
+        {
+            preEffect = particleEffectName;
+            return;
+        }
         go2 = Instantiate(aa);
 
         ps = go2.GetComponent<ParticleSystem>();

@@ -5,11 +5,14 @@ using UnityEngine.UI;
 public class GamePool
 {
     /// <summary>
-    /// Shared by the ETC, colour ETC and HALF getters, keyed only by texture. Whichever kind is
-    /// created first for a texture is what every later call for that texture gets.
+    /// One cache per kind (ETC, colour ETC, HALF, grey, half-grey), each keyed by texture, so a
+    /// getter only ever returns the kind it makes.
     /// </summary>
     private static Dictionary<Texture2D, Material> mtDic = new Dictionary<Texture2D, Material>();
+    private static Dictionary<Texture2D, Material> mtColorDic = new Dictionary<Texture2D, Material>();
+    private static Dictionary<Texture2D, Material> mtHalfDic = new Dictionary<Texture2D, Material>();
     private static Dictionary<Texture2D, Material> mtGrayDic = new Dictionary<Texture2D, Material>();
+    private static Dictionary<Texture2D, Material> mtHalfGrayDic = new Dictionary<Texture2D, Material>();
 
 
     static AssetBundle assetBundle;
@@ -19,6 +22,8 @@ public class GamePool
     /// </summary>
     static Material halfMt;
 
+    static Material uiDefaultMt;
+
 
     /// <summary>
     /// 获取材质ETC1
@@ -26,8 +31,6 @@ public class GamePool
     /// <returns>The eTC material.</returns>
     public static Material GetETCMaterial(Texture2D _alphaTexture)
     {
-        // A hit returns the cached material whatever shader it was built with, so this can hand
-        // back a colour ETC or HALF material.
         if (mtDic.ContainsKey(_alphaTexture))
         {
             return mtDic[_alphaTexture];
@@ -48,17 +51,15 @@ public class GamePool
     /// <returns>The eTC material.</returns>
     public static Material GetColorETCMaterial(Texture2D _alphaTexture)
     {
-        // Same cache as GetETCMaterial, so an existing entry for this texture is returned even if
-        // it uses the plain ETC shader.
-        if (mtDic.ContainsKey(_alphaTexture))
+        if (mtColorDic.ContainsKey(_alphaTexture))
         {
-            return mtDic[_alphaTexture];
+            return mtColorDic[_alphaTexture];
         }
 
 
         Material mt = Object.Instantiate(GetMaterial("shader/ColorUIETC"));
         mt.SetTexture("_AlphaTex", _alphaTexture);
-        mtDic[_alphaTexture] = mt;
+        mtColorDic[_alphaTexture] = mt;
         return mt;
     }
 
@@ -72,14 +73,14 @@ public class GamePool
         // cached HALF material; all others get the shared default material, which is never cached.
         if (halfTexture.name.IndexOf("etc") != -1)
         {
-            if (mtDic.ContainsKey(halfTexture))
+            if (mtHalfDic.ContainsKey(halfTexture))
             {
-                return mtDic[halfTexture];
+                return mtHalfDic[halfTexture];
             }
 
             // halfMt always holds the most recently created HALF material.
             Material mt = halfMt = Object.Instantiate(GetMaterial("shader/HALF"));
-            mtDic[halfTexture] = mt;
+            mtHalfDic[halfTexture] = mt;
             return mt;
         }
         return Resources.Load<Material>("shader/Sprites-Default");
@@ -98,13 +99,13 @@ public class GamePool
         {
             return null;
         }
-        if (mtDic.ContainsKey(halfTexture))
+        if (mtHalfDic.ContainsKey(halfTexture))
         {
-            return mtDic[halfTexture];
+            return mtHalfDic[halfTexture];
         }
 
         Material mt = halfMt = Object.Instantiate(GetMaterial("shader/HALF"));
-        mtDic[halfTexture] = mt;
+        mtHalfDic[halfTexture] = mt;
         return mt;
     }
 
@@ -164,9 +165,12 @@ public class GamePool
         Shader shader = Resources.Load<Shader>("shader/UI-Default");
         if (shader != null)
         {
-            // A new material is made on every call and is never cached.
-            Material mt = new Material(shader);
-            image.material = mt;
+            // One material is made on the first call and shared by every later call.
+            if (uiDefaultMt == null)
+            {
+                uiDefaultMt = new Material(shader);
+            }
+            image.material = uiDefaultMt;
         }
         else
         {
@@ -174,19 +178,15 @@ public class GamePool
         }
     }
     #region 灰色shader
-    /// <summary>
-    /// Shared by the half-grey and grey getters, keyed by texture. The first kind created for a
-    /// texture is returned by both afterwards.
-    /// </summary>
     public static Material GetHalfGrayMaterial(Texture2D halfTexture)
     {
-        if (mtGrayDic.ContainsKey(halfTexture))
+        if (mtHalfGrayDic.ContainsKey(halfTexture))
         {
-            return mtGrayDic[halfTexture];
+            return mtHalfGrayDic[halfTexture];
         }
 
         Material mt = Object.Instantiate(GetMaterial("shader/MyHalfShaderGray"));
-        mtGrayDic[halfTexture] = mt;
+        mtHalfGrayDic[halfTexture] = mt;
         return mt;
     }
     public static Material GetHalfGrayMaterial(Sprite sprite)
@@ -287,8 +287,8 @@ public class GamePool
     {
         if (mt != null)
         {
-            // Only materials with a Texture2D in _AlphaTex are registered again, and they replace
-            // any existing entry for that texture.
+            // Only materials with a Texture2D in _AlphaTex are registered again, in the ETC cache,
+            // and they replace any existing entry for that texture there.
             Texture2D _alphaTexture = mt.GetTexture("_AlphaTex") as Texture2D;
             if (_alphaTexture != null)
             {
@@ -310,14 +310,34 @@ public class GamePool
         {
             Material mt = mtDic[texture];
             // The second argument allows destroying asset objects as well as instances. This
-            // method always returns false.
+            // method always returns false. Each entry leaves its cache, so the getters make a new one.
             Object.DestroyImmediate(mt, true);
+            mtDic.Remove(texture);
+        }
+
+        if (texture != null && mtColorDic.ContainsKey(texture))
+        {
+            Object.DestroyImmediate(mtColorDic[texture], true);
+            mtColorDic.Remove(texture);
+        }
+
+        if (texture != null && mtHalfDic.ContainsKey(texture))
+        {
+            Object.DestroyImmediate(mtHalfDic[texture], true);
+            mtHalfDic.Remove(texture);
         }
 
         if (texture != null && mtGrayDic.ContainsKey(texture))
         {
             Material mt = mtGrayDic[texture];
             Object.DestroyImmediate(mt, true);
+            mtGrayDic.Remove(texture);
+        }
+
+        if (texture != null && mtHalfGrayDic.ContainsKey(texture))
+        {
+            Object.DestroyImmediate(mtHalfGrayDic[texture], true);
+            mtHalfGrayDic.Remove(texture);
         }
         return false;
     }

@@ -18,11 +18,11 @@ public class StartUpCommand : ControllerCommand
         if (view != null)
         {
             var appview = view.AddComponent<AppView>();
+            // Also a GameManager object, add TimerManager and CoroutineManager and GameNetManager as components
+            view.AddComponent<TimerManager>();
+            view.AddComponent<CoroutineManager>();
+            view.AddComponent<GameNetManager>();
         }
-        // Also a GameManager object, add TimerManager and CoroutineManager and GameNetManager as components
-        view.AddComponent<TimerManager>();
-        view.AddComponent<CoroutineManager>();
-        view.AddComponent<GameNetManager>();
         // add AppFacade.AddManager() mean add all kinds of Manager in gamemanger obj to AppFacade
         // namely call gameManger dont need getComponent methold but call AppFacade.GetManager
         AppFacade.Instance.AddManager<SDKManager>(ManagerName.Sdk);

@@ -55,6 +55,9 @@ public class ServiceTests : TestScene
         WriteBundle(Path.Combine(www, "audio", "bgm.assetbundle"), "bgm.wav", Wav(2));
         var game = new GameObject("Game").AddComponent<Game>();
         game.enabled = false;
+        AudioManager.ins.PlayBG("bgm");
+        PlayerLoop.RunFrames(2);
+        Assert.DoesNotContain("Exception", Log);
         using (var server = new WebServer.StaticFileServer(www))
         {
             game.appInfo = new AppInfo { staticUrl = server.Url };
@@ -148,10 +151,13 @@ public class ServiceTests : TestScene
         Assert.Null(am.PlayLogin("hit"));
         var scene = new GameObject("loadScene");
         Assert.Same(scene.transform, am.PlayLogin("hit").transform.parent);
+        WriteBundle(Path.Combine(streaming, "audio", "bgm.assetbundle"), "bgm.wav", Wav(3));
+        am.PlayBG("bgm");
         am.PlayLoginBG("login");
         Assert.True(PlayerLoop.RunUntil(() => scene.GetComponent<AudioSource>() != null, 1f));
         AudioSource bg = scene.GetComponent<AudioSource>();
         Assert.True(bg.loop && bg.isPlaying && bg.clip.name == "login");
+        Assert.Equal("bgm", camAudio.clip.name);
 
         am.PlayVoice("hit");
         GameObject voice = camAudio.transform.Find("Audio:hit").gameObject;
@@ -339,6 +345,16 @@ public class ServiceTests : TestScene
         EC.dispatch(m + "x");
         EC.dispatch(m + "x", 1);
         Assert.Equal(new[] { "p11", "n2" }, calls);
+        calls.Clear();
+        string r = m + "r";
+        EC.AddListener(r, p1);
+        EC.AddListener(r, o => { calls.Add("r" + o); EC.RemoveListener(r, p1); });
+        EC.AddListener(r, n1);
+        EC.AddListener(r, n2);
+        EC.AddListener(r, () => { calls.Add("r"); EC.RemoveListener(r, n1); EC.RemoveListener(r, n2); });
+        EC.dispatch(r, 2);
+        EC.dispatch(r);
+        Assert.Equal(new[] { "r2", "r" }, calls);
 
         Assert.Null(EC.call(m, 1));
         EC.AddCallBack(m, o => "a" + o);

@@ -327,8 +327,10 @@ public class ViewTests : TestScene
         Texture2D etc = Tex("a_etc"), half = Tex("b_etc");
         Material m = GamePool.GetETCMaterial(etc);
         Assert.Same(etc, m.GetTexture("_AlphaTex"));
-        Assert.Same(m, GamePool.GetColorETCMaterial(etc));
-        Assert.Same(m, GamePool.GetBaShader(etc));
+        Assert.StartsWith("ColorUIETC", GamePool.GetColorETCMaterial(etc).name);
+        Assert.StartsWith("HALF", GamePool.GetBaShader(etc).name);
+        Assert.StartsWith("MyHalfShaderGray", GamePool.GetHalfGrayMaterial(etc).name);
+        Assert.StartsWith("MyShaderGray", GamePool.GetGrayMaterial(etc).name);
         Material h = GamePool.GetBaShader(half);
         Assert.StartsWith("HALF", h.name);
         Assert.Same(h, GamePool.GetHalfMaterial(half));
@@ -340,6 +342,7 @@ public class ViewTests : TestScene
         Assert.False(GamePool.RecycleMaterial(h));
         Assert.False(GamePool.DestroyMaterial(etc));
         Assert.True(copy == null);
+        Assert.True(GamePool.GetETCMaterial(etc) != null && GamePool.GetGrayMaterial(etc) != null);
     }
 
     [Fact]
