@@ -80,6 +80,9 @@ public class UIListBase : LuaFramework.LuaBaseView
         this.setDataFun = setDataFun;
         this.gridItem = gridItem;
         this.gridItem.SetActive(false);
+        // A repeat setup takes its listener off the earlier scroll, so each scroll runs
+        // OnValueChanged once.
+        if (this.scrollRect != null) this.scrollRect.onValueChanged.RemoveListener(OnValueChanged);
         this.scrollRect = scrollRect.GetComponent<ScrollRect>();
 
         content = this.scrollRect.content;
@@ -89,8 +92,6 @@ public class UIListBase : LuaFramework.LuaBaseView
         itemSize = new Vector2(layoutElement.preferredWidth, layoutElement.preferredHeight);
         this.rollCount = rollCount;
         this.columnsCount = columnsCount;
-        // Each call adds another listener, so repeated setup runs OnValueChanged more than once
-        // per scroll.
         this.scrollRect.onValueChanged.AddListener(OnValueChanged);
 
         SetGridCount();

@@ -118,6 +118,8 @@ function Main() pm = LuaFramework.PanelManager.New() end";
         StartFramework(Shop + ": " + Common);
         Run("pm:LoadManifest()", () => ABMgr.ins.m_AssetBundleManifest != null);
         Run("pm:CreatePanel('mainui/MainUICtrl')", () => baseLayer.Find("MainUICtrl") != null);
+        Run("pm:CreatePanel('mainui/MainUICtrl')");
+        Assert.Equal(1, baseLayer.childCount);
         Run("pm:LoadAbToCache('bag/BagCtrl')", () => ABMgr.ins.GetAB(Bag) != null);
         Run("pm:CreatePanel('bag/BagCtrl') pm:CreatePanel('shop/ShopCtrl')", () => center.Find("ShopCtrl") != null);
         _ = Calls;

@@ -60,9 +60,17 @@ public class ViewTests : TestScene
         button.OnPointerClick(Click);
         Assert.True(camera.transform.Find("Audio:btn_click").GetComponent<AudioSource>().isPlaying);
         Assert.Equal("click(btn)", Calls());
+        view.AddClick(btn, Fn("again"));
+        var twin = Child(root, "btn", typeof(Button));
+        view.AddClick(twin, Fn("twin"));
+        button.OnPointerClick(Click);
+        twin.GetComponent<Button>().OnPointerClick(Click);
+        Assert.Equal("again(btn)twin(btn)", Calls());
 
         view.RemoveClick(btn);
         Assert.False(fn.IsAlive);
+        button.OnPointerClick(Click);
+        Assert.Equal("", Calls());
     }
 
     [Fact]
@@ -85,6 +93,12 @@ public class ViewTests : TestScene
         input.text = "abc";
         const string ev = "UnityEngine.EventSystems.PointerEventData";
         Assert.Equal("click(go)down(go)up(go)drag(" + ev + ")end(" + ev + ")enter(go)input()", Calls());
+        view.TriggerClick(go, Fn("click2"));
+        view.TriggerDrap(go, Fn("drag2"));
+        view.GetInputField("input", Fn("input2"));
+        t.OnPointerClick(Click); t.OnDrag(Click);
+        input.text = "x";
+        Assert.Equal("click2(go)drag(" + ev + ")input2()", Calls());
 
         view.RemoveClick(go);
         Assert.True(up.IsAlive);
@@ -102,7 +116,8 @@ public class ViewTests : TestScene
         rect.viewport = Child(rect.gameObject, "viewport", typeof(RectTransform)).GetComponent<RectTransform>();
         rect.viewport.sizeDelta = new Vector2(0, 800);
         rect.content.localPosition = new Vector3(0, -300, 0);
-        root.AddComponent<LuaBaseView>().AddScrollValueChange(rect.gameObject, Fn("scroll"));
+        var view = root.AddComponent<LuaBaseView>();
+        view.AddScrollValueChange(rect.gameObject, Fn("scroll"));
         string fired = "";
         for (int frame = 1; frame <= 12; frame++)
         {
@@ -112,6 +127,9 @@ public class ViewTests : TestScene
             if (got.Length > 0) { Assert.Equal("scroll(300.0,-495.0)", got); fired += frame + " "; }
         }
         Assert.Equal("5 8 11 ", fired);
+        view.AddScrollValueChange(rect.gameObject, Fn("again"));
+        for (int i = 0; i < 5; i++) { PlayerLoop.RunFrame(0.0625f); rect.onValueChanged.Invoke(Vector2.zero); }
+        Assert.Equal("again(300.0,-495.0)", Calls());
     }
 
     [Fact]
@@ -148,6 +166,15 @@ public class ViewTests : TestScene
         group.isTabList = true;
         toggles[0].OnPointerClick(Click);
         Assert.Equal("tab(1,t1)tab(0,t0)tab(0,t0)", Calls());
+        view.AddHToggleClick(tabs, Fn("tab2"));
+        toggles[1].OnPointerClick(Click);
+        Assert.Equal("tab2(1,t1)", Calls());
+
+        var solo = Child(root, "solo", typeof(RectTransform));
+        Child(solo, "Checkmark", typeof(Image));
+        view.AddHToggle(solo);
+        solo.GetComponent<HToggle>().OnPointerClick(Click);
+        Assert.True(solo.GetComponent<HToggle>().isOn);
     }
 
     [Fact]

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using LuaInterface;
 using UnityEngine.UI;
+using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using LuaFramework;
 
@@ -14,7 +15,8 @@ namespace LuaFramework
     /// <summary>
     /// Base for script-driven views. Children are found by path under this object, and every Lua
     /// function passed in is kept in m_LuaCallBack so it can be disposed when the view is
-    /// destroyed.
+    /// destroyed. Keys start with the object's GetHashCode (its instance id), so objects that share
+    /// a name keep their callbacks apart.
     /// </summary>
     public class LuaBaseView : MonoBehaviour
     {
@@ -22,6 +24,10 @@ namespace LuaFramework
         /// 按钮点击回调函数
         /// </summary>
         private Dictionary<string, LuaFunction> m_LuaCallBack = new Dictionary<string, LuaFunction>();
+        /// <summary>
+        /// Takes a bare-key callback's listener off its component; RemoveClick runs it with the dispose.
+        /// </summary>
+        private Dictionary<string, Action> m_RemoveListener = new Dictionary<string, Action>();
         /// <summary>
         /// 获得子控件的列表
         /// </summary>
@@ -40,7 +46,9 @@ namespace LuaFramework
         public GameObject GetGameObject(string name = null)
         {
             // Keys are slash-separated paths relative to this object, e.g. "Panel/Btn", as built
-            // in Recursive.
+            // in Recursive. No name finds nothing.
+            if (name == null)
+                return null;
             if (gameObjectDic.ContainsKey(name))
             {
                 return gameObjectDic[name];
@@ -151,13 +159,18 @@ namespace LuaFramework
         public InputField GetInputField(string name, LuaFunction valueChangeFun = null)
         {
             GameObject go = GetGameObject(name);
+            if (go == null)
+                return null;
             InputField _inputField = go.GetComponent<InputField>();
             if (_inputField != null && valueChangeFun != null)
             {
-                // Keyed by object name; Dictionary.Add throws if that name already holds a
-                // callback.
-                m_LuaCallBack.Add(go.name, valueChangeFun);
-                _inputField.onValueChanged.AddListener((a) => { valueChangeFun.Call(); });
+                // Keyed by the object, as in AddClick, which also frees any earlier function and
+                // its listener.
+                RemoveClick(go);
+                m_LuaCallBack.Add(go.GetHashCode().ToString(), valueChangeFun);
+                UnityAction<string> call = (a) => { valueChangeFun.Call(); };
+                _inputField.onValueChanged.AddListener(call);
+                m_RemoveListener.Add(go.GetHashCode().ToString(), () => _inputField.onValueChanged.RemoveListener(call));
             }
             return _inputField;
         }
@@ -207,6 +220,8 @@ namespace LuaFramework
         public Slider GetSlider(string name)
         {
             GameObject go = GetGameObject(name);
+            if (go == null)
+                return null;
             Slider _sliderCom = go.GetComponent<Slider>();
             if (_sliderCom == null)
                 return null;
@@ -219,6 +234,8 @@ namespace LuaFramework
         public ScrollRect GetScrollRect(string name)
         {
             GameObject go = GetGameObject(name);
+            if (go == null)
+                return null;
             ScrollRect _scrollRect = go.GetComponent<ScrollRect>();
             if (_scrollRect == null)
                 return null;
@@ -231,6 +248,8 @@ namespace LuaFramework
         public GridLayoutGroup GetGridLayoutGroup(string name)
         {
             GameObject go = GetGameObject(name);
+            if (go == null)
+                return null;
             GridLayoutGroup _mGridLayoutGroup = go.GetComponent<GridLayoutGroup>();
             if (_mGridLayoutGroup == null)
                 return null;
@@ -243,6 +262,8 @@ namespace LuaFramework
         public Scrollbar GetScrollbar(string name)
         {
             GameObject go = GetGameObject(name);
+            if (go == null)
+                return null;
             Scrollbar _mScrollbar = go.GetComponent<Scrollbar>();
             if (_mScrollbar == null)
                 return null;
@@ -255,6 +276,8 @@ namespace LuaFramework
         public ContentSizeFitter GetContentSizeFitter(string name)
         {
             GameObject go = GetGameObject(name);
+            if (go == null)
+                return null;
             ContentSizeFitter _mContentSizeFitter = go.GetComponent<ContentSizeFitter>();
             if (_mContentSizeFitter == null)
                 return null;
@@ -267,6 +290,8 @@ namespace LuaFramework
         public LayoutElement GetLayoutElement(string name)
         {
             GameObject go = GetGameObject(name);
+            if (go == null)
+                return null;
             LayoutElement _mLayoutElement = go.GetComponent<LayoutElement>();
             if (_mLayoutElement == null)
                 return null;
@@ -302,9 +327,13 @@ namespace LuaFramework
         {
             if (go == null || luafunc == null)
                 return;
-            // Shares the bare-name key with AddClick and RemoveClick.
-            m_LuaCallBack.Add(go.name, luafunc);
-            EventTriggerListener.Get(go, "sys/gongnenganniu", 0f, true).onClick = (btn) => { luafunc.Call(btn); };
+            // Shares the bare key with AddClick and RemoveClick, and like AddClick frees any
+            // function and listener already stored under it.
+            RemoveClick(go);
+            m_LuaCallBack.Add(go.GetHashCode().ToString(), luafunc);
+            EventTriggerListener listener = EventTriggerListener.Get(go, "sys/gongnenganniu", 0f, true);
+            listener.onClick = (btn) => { luafunc.Call(btn); };
+            m_RemoveListener.Add(go.GetHashCode().ToString(), () => listener.onClick = null);
         }
         /// <summary>
         /// 点击方法
@@ -313,17 +342,17 @@ namespace LuaFramework
         {
             if (go == null)
                 return;
-            // Each direction is registered once per object name; repeat calls for that direction
-            // do nothing.
-            if (upLuafunc != null && !m_LuaCallBack.ContainsKey(go.name + "_up"))
+            // Each direction is registered once per object; repeat calls for that direction do
+            // nothing.
+            if (upLuafunc != null && !m_LuaCallBack.ContainsKey(go.GetHashCode() + "_up"))
             {
-                m_LuaCallBack.Add(go.name + "_up", upLuafunc);
+                m_LuaCallBack.Add(go.GetHashCode() + "_up", upLuafunc);
                 EventTriggerListener.Get(go, "sys/gongnenganniu", 0f, true).onUp = (btn) => { upLuafunc.Call(btn); };
             }
 
-            if (downLuafunc != null && !m_LuaCallBack.ContainsKey(go.name + "_down"))
+            if (downLuafunc != null && !m_LuaCallBack.ContainsKey(go.GetHashCode() + "_down"))
             {
-                m_LuaCallBack.Add(go.name + "_down", downLuafunc);
+                m_LuaCallBack.Add(go.GetHashCode() + "_down", downLuafunc);
                 EventTriggerListener.Get(go, "sys/gongnenganniu", 0f, true).onDown = (btn) => { downLuafunc.Call(btn); };
             }
         }
@@ -334,21 +363,21 @@ namespace LuaFramework
         {
             if (go == null)
                 return;
-            if (onDrag != null)
+            // The suffixes keep drag, end-drag and enter callbacks apart from the click callback
+            // stored under the bare key; as in TriggerDownAndUp, repeat calls for one do nothing.
+            if (onDrag != null && !m_LuaCallBack.ContainsKey(go.GetHashCode() + "_onDrag"))
             {
-                // The suffixes keep drag, end-drag and enter callbacks apart from the click
-                // callback stored under the bare name.
-                m_LuaCallBack.Add(go.name + "_onDrag", onDrag);
+                m_LuaCallBack.Add(go.GetHashCode() + "_onDrag", onDrag);
                 EventTriggerListener.Get(go, "sys/gongnenganniu", 0f, true).onDrag = (eventData) => { onDrag.Call(eventData); };
             }
-            if (onEndDrag != null)
+            if (onEndDrag != null && !m_LuaCallBack.ContainsKey(go.GetHashCode() + "_onEndDrag"))
             {
-                m_LuaCallBack.Add(go.name + "_onEndDrag", onEndDrag);
+                m_LuaCallBack.Add(go.GetHashCode() + "_onEndDrag", onEndDrag);
                 EventTriggerListener.Get(go, "sys/gongnenganniu", 0f, true).onEndDrag = (eventData) => { onEndDrag.Call(eventData); };
             }
-            if (onEnter != null)
+            if (onEnter != null && !m_LuaCallBack.ContainsKey(go.GetHashCode() + "_onEnter"))
             {
-                m_LuaCallBack.Add(go.name + "_onEnter", onEnter);
+                m_LuaCallBack.Add(go.GetHashCode() + "_onEnter", onEnter);
                 EventTriggerListener.Get(go, "sys/gongnenganniu", 0f, true).onEnter = (obj) => { onEnter.Call(obj); };
             }
         }
@@ -359,15 +388,19 @@ namespace LuaFramework
         {
             if (go == null || luafunc == null)
                 return;
-            // Frees any function already stored under this name, so the Add below has a free key.
+            // Frees any function already stored for this object, and its listener, so the Add
+            // below has a free key.
             RemoveClick(go);
-            m_LuaCallBack.Add(go.name, luafunc);
-            go.GetComponent<Button>().onClick.AddListener(()=>{
+            m_LuaCallBack.Add(go.GetHashCode().ToString(), luafunc);
+            Button bn = go.GetComponent<Button>();
+            UnityAction call = ()=>{
                 // The sound plays before the script callback on every click.
                 var soundManager = AppFacade.Instance.GetManager<SoundManager>(ManagerName.Sound);
                 soundManager.PlayAudio(audioName, 0, volume);
                 luafunc.Call(go);
-            });
+            };
+            bn.onClick.AddListener(call);
+            m_RemoveListener.Add(go.GetHashCode().ToString(), () => bn.onClick.RemoveListener(call));
         }
         /// <summary>
         /// 滚动回调
@@ -376,12 +409,14 @@ namespace LuaFramework
         {
             if (go == null || luafunc == null)
                 return;
-            m_LuaCallBack.Add(go.name, luafunc);
+            // As in AddClick, any function and listener already stored for this object go first.
+            RemoveClick(go);
+            m_LuaCallBack.Add(go.GetHashCode().ToString(), luafunc);
             // Per-call throttle. Events are swallowed until 0.2 s of Time.deltaTime is summed, one
             // frame's delta per event; then the callback fires and the wait resets to 0.1 s.
             float _scrollTime = 0.2f;
             ScrollRect rect = go.GetComponent<ScrollRect>();
-            rect.onValueChanged.AddListener((a) =>
+            UnityAction<Vector2> call = (a) =>
             {
                 if (_scrollTime > 0)
                 {
@@ -395,7 +430,9 @@ namespace LuaFramework
                 float start = -rect.content.transform.localPosition.y;
                 float end = start - rect.viewport.sizeDelta.y + 5;
                 luafunc.Call(start, end);
-            });
+            };
+            rect.onValueChanged.AddListener(call);
+            m_RemoveListener.Add(go.GetHashCode().ToString(), () => rect.onValueChanged.RemoveListener(call));
         }
 
         /// <summary>
@@ -405,13 +442,19 @@ namespace LuaFramework
         {
             if (go == null) return;
             LuaFunction luafunc = null;
-            // Only the bare-name key is released; "_up", "_onDrag" and the other suffixed entries
-            // stay until ClearClick.
-            if (m_LuaCallBack.TryGetValue(go.name, out luafunc))
+            Action removeListener;
+            // Only the bare key is released, with its listener; "_up", "_onDrag" and the other
+            // suffixed entries stay until ClearClick.
+            if (m_LuaCallBack.TryGetValue(go.GetHashCode().ToString(), out luafunc))
             {
                 luafunc.Dispose();
                 luafunc = null;
-                m_LuaCallBack.Remove(go.name);
+                m_LuaCallBack.Remove(go.GetHashCode().ToString());
+            }
+            if (m_RemoveListener.TryGetValue(go.GetHashCode().ToString(), out removeListener))
+            {
+                removeListener();
+                m_RemoveListener.Remove(go.GetHashCode().ToString());
             }
         }
         public void ClearClick()
@@ -485,14 +528,17 @@ namespace LuaFramework
             }
             if (luafunc != null)
             {
-                // Keyed by the group object's name.
-                m_LuaCallBack.Add(toggleGroup.name, luafunc);
-                htg.onValueChanged.AddListener((index, obj)=>{
+                // Keyed by the group object; as in AddClick, any function and listener already
+                // stored for it go first.
+                RemoveClick(toggleGroup);
+                m_LuaCallBack.Add(toggleGroup.GetHashCode().ToString(), luafunc);
+                UnityAction<int, GameObject> call = (index, obj)=>{
                         var soundManager = AppFacade.Instance.GetManager<SoundManager>(ManagerName.Sound);
                         soundManager.PlayAudio(audioName, 0, volume);
                         luafunc.Call(index, obj);
-                    });
-                    
+                    };
+                htg.onValueChanged.AddListener(call);
+                m_RemoveListener.Add(toggleGroup.GetHashCode().ToString(), () => htg.onValueChanged.RemoveListener(call));
             }
             return htg;
         }

@@ -182,6 +182,11 @@ namespace LuaFramework
 		public void CreatePanel(string pathName,LuaFunction func = null,Transform parent = null,bool isOnly =true )
 		{
 			parent = parent == null ? Parent : parent; 
+			// The main UI always goes to baseLayer, whatever parent was passed, and is looked for
+			// there too.
+			if (pathName == "mainui/MainUICtrl") {
+				parent = GameObject.FindWithTag ("baseLayer").transform;
+			}
 
 			var assetName = GetAssetName ( pathName);
 			Transform panelTran = parent.Find( assetName);
@@ -194,11 +199,6 @@ namespace LuaFramework
 					func.Call(panelTran.gameObject,true);
 				return;
 			} else {
-				// The main UI always goes to baseLayer, whatever parent was passed.
-				if (pathName == "mainui/MainUICtrl") {
-					parent = GameObject.FindWithTag ("baseLayer").transform;
-				}
-
 				var  abName = GetABName ( pathName);
 				if(  ABMgr.ins.IsInAbList (abName,true) && !_loadingQueue.ContainsKey( pathName) )  // 已经加载过 直接打开。
 				{
@@ -302,12 +302,13 @@ namespace LuaFramework
 				}
 			}
 
-			// Iterates a copy, so changes to uidatas during creation cannot break the loop.
+			// Iterates a copy, so changes to uidatas during creation cannot break the loop. The
+			// entry goes first, so a creation that throws leaves later requests free to load again.
 			List<UILoadingQueue>  uiqueues =new List<UILoadingQueue>( uiLoadQueue.uidatas);
+			_loadingQueue.Remove ( pathName);
 			foreach (UILoadingQueue  uiData in uiqueues) {
 				LoadCreateUI (uiData.pathName, uiData.luaFunc, uiData.sharpFunc, uiData.parent,true); 
 			}
-			_loadingQueue.Remove ( pathName);
 		}
 
 		/// <summary>

@@ -177,6 +177,11 @@ namespace UnityEngine.UI
                     }
                 }
             }
+            else
+            {
+                // Outside an active group the value is simply taken.
+                m_IsOn = value;
+            }
 
             // With Fade the graphic fades over 0.1 s; with None it switches at once.
             PlayEffect(toggleTransition == ToggleTransition.None);
