@@ -443,18 +443,19 @@ namespace LuaFramework
             if (go == null) return;
             LuaFunction luafunc = null;
             Action removeListener;
+            string key = go.GetHashCode().ToString();
             // Only the bare key is released, with its listener; "_up", "_onDrag" and the other
             // suffixed entries stay until ClearClick.
-            if (m_LuaCallBack.TryGetValue(go.GetHashCode().ToString(), out luafunc))
+            if (m_LuaCallBack.TryGetValue(key, out luafunc))
             {
                 luafunc.Dispose();
                 luafunc = null;
-                m_LuaCallBack.Remove(go.GetHashCode().ToString());
+                m_LuaCallBack.Remove(key);
             }
-            if (m_RemoveListener.TryGetValue(go.GetHashCode().ToString(), out removeListener))
+            if (m_RemoveListener.TryGetValue(key, out removeListener))
             {
                 removeListener();
-                m_RemoveListener.Remove(go.GetHashCode().ToString());
+                m_RemoveListener.Remove(key);
             }
         }
         public void ClearClick()
